@@ -386,8 +386,8 @@ namespace DalveLor
                     " AND (eflearnermaster.vsLearnerCode LIKE @searchCode + '%' OR eflearnermaster.vsCertName LIKE @searchName + '%') " +
                     "GROUP BY eflearnermaster.pklLearnerId, eflearnermaster.vsLearnerCode, eflearnermaster.vsCertName, eflearnermaster.vsFormNo " +
                     "ORDER BY 4, eflearnermaster.vsCertName", Program.MSAccessCon);
+                SqlCmd.Parameters.AddWithValue("@vsPersonRole", PersonType.Learner.ToString());
                 SqlCmd.Parameters.AddWithValue("@fklBatchId", batchId);
-                SqlCmd.Parameters.AddWithValue("@vsPersonRole", PersonType.Learner);
                 SqlCmd.Parameters.AddWithValue("@searchCode", searchString ?? string.Empty);
                 SqlCmd.Parameters.AddWithValue("@searchName", searchString ?? string.Empty);
                 OleDbDataAdapter da = new OleDbDataAdapter(SqlCmd);
@@ -494,8 +494,8 @@ namespace DalveLor
                 "
                     ,
                     Program.MSAccessCon);
-                SqlCmd.Parameters.AddWithValue("@fklBatchId", batchId);
                 SqlCmd.Parameters.AddWithValue("@vsPersonRole", PersonType.Learner.ToString());
+                SqlCmd.Parameters.AddWithValue("@fklBatchId", batchId);
                 OleDbDataAdapter da = new OleDbDataAdapter(SqlCmd);
                 da.Fill(dt);
                 #endregion
@@ -510,8 +510,8 @@ namespace DalveLor
                      GROUP BY eflearnermaster.pklLearnerId, eflearnermaster.vsLearnerCode, eflearnermaster.vsCertName, eflearnermaster.vsFormNo, eflearnermaster.solarLearnerId           
                      HAVING COUNT(eflearnerfingerdtls.pklLearnerFingerId) <> 1 ORDER BY 4, eflearnermaster.vsCertName ",
                     Program.MSAccessCon);
-                SqlCmd2.Parameters.AddWithValue("@fklBatchId", batchId);
                 SqlCmd2.Parameters.AddWithValue("@vsPersonRole", PersonType.Learner.ToString());
+                SqlCmd2.Parameters.AddWithValue("@fklBatchId", batchId);
                 OleDbDataAdapter da2 = new OleDbDataAdapter(SqlCmd2);
                 da2.Fill(dt2);
                 dt.Merge(dt2);
@@ -699,9 +699,9 @@ namespace DalveLor
                      FROM efBatchDtls INNER JOIN (effingermaster INNER JOIN ((eflearnermaster INNER JOIN eflearnercoursedtls ON eflearnermaster.pklLearnerId = eflearnercoursedtls.fklLearnerId) INNER JOIN eflearnerfingerdtls ON (eflearnermaster.pklLearnerId = eflearnerfingerdtls.fklLearnerId AND eflearnerfingerdtls.vsPersonRole = @vsPersonRole)) ON effingermaster.pklFingerId = eflearnerfingerdtls.fklFingerId) ON efBatchDtls.pklBatchId = eflearnercoursedtls.fklBatchId 
                      WHERE (((efBatchDtls.fklCourseId)=[@fklCourseId]) AND ((eflearnercoursedtls.fklBatchId)=[@fklBatchId])) 
                      GROUP BY eflearnerfingerdtls.fklLearnerId HAVING (((Count(eflearnerfingerdtls.fklLearnerId))>1)))     ", Program.MSAccessCon);
+                SqlCmd.Parameters.AddWithValue("@vsPersonRole", PersonType.Learner.ToString());
                 SqlCmd.Parameters.AddWithValue("@fklCourseId", courseId);
                 SqlCmd.Parameters.AddWithValue("@fklBatchId", batchId);
-                SqlCmd.Parameters.AddWithValue("@vsPersonRole", PersonType.Learner.ToString());
                 OleDbDataAdapter da = new OleDbDataAdapter(SqlCmd);
                 da.Fill(dt);
             }
@@ -863,9 +863,9 @@ namespace DalveLor
                      WHERE (((efBatchDtls.fklCourseId)=[@fklCourseId]) AND ((eflearnercoursedtls.fklBatchId)=[@fklBatchId])) 
                      GROUP BY eflearnerfingerdtls.fklLearnerId 
                      HAVING (((Count(eflearnerfingerdtls.fklLearnerId))>1)))     ", Program.MSAccessCon);
+                SqlCmd.Parameters.AddWithValue("@vsPersonRole", PersonType.Learner.ToString());
                 SqlCmd.Parameters.AddWithValue("@fklCourseId", courseId);
                 SqlCmd.Parameters.AddWithValue("@fklBatchId", batchId);
-                SqlCmd.Parameters.AddWithValue("@vsPersonRole", PersonType.Learner.ToString());
                 OleDbDataAdapter da = new OleDbDataAdapter(SqlCmd);
                 da.Fill(dt);
             }

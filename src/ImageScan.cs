@@ -801,7 +801,7 @@ namespace DalveLor
                 else
                 {
                     b2.Dispose();
-                    int LastIndex = f.LastIndexOf("\\");
+                    int LastIndex = f.LastIndexOfAny(new[] { '\\', Path.DirectorySeparatorChar });
                     FormNo = f.Substring(LastIndex + 1, f.Length - LastIndex - 1).Replace(".jpg", "");
                     return true;
                 }
@@ -1054,10 +1054,11 @@ namespace DalveLor
 
         public static Bitmap LoadBitmap(string path)
         {
-            // GDI+ keeps the file open for as long as a Bitmap built from a path is alive. Copying
+            // GDI+ keeps the file open for as long as a Bitmap built from it is alive. Copying
             // into a new Bitmap and disposing the first one releases the file while the copy stays
             // usable. The copy is 32bpp ARGB.
-            using (var bmpTemp = new Bitmap(path))
+            using (var stream = File.OpenRead(path))
+            using (var bmpTemp = new Bitmap(stream))
             {
                 return new Bitmap(bmpTemp);
             }

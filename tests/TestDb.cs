@@ -1,0 +1,55 @@
+extern alias app;
+using System;
+using System.Data;
+using System.IO;
+using System.Windows.Forms;
+using DalveLor;
+using AppOleDb = app::System.Data.OleDb;
+
+namespace DalveLor.Tests
+{
+    /// <summary>Points the program at a new, empty database made from the shipped script.</summary>
+    static class TestDb
+    {
+        public static string Fresh()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "dalvelor-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DalveLor.sql"), Path.Combine(dir, "DalveLor.sql"));
+            Program.CloseConnection();
+            Program.MSAccessCon = new AppOleDb.OleDbConnection("Provider=Microsoft.ACE.OLEDB.12.0;Data Source=" + Path.Combine(dir, "DalveLor.accdb"));
+            return dir;
+        }
+
+        /// <summary>Learners of a batch, stored as the learner download stores them.</summary>
+        public static void AddLearners(int batchId, params int[] learnerIds)
+        {
+            DataTable dt = new DataTable();
+            foreach (string c in new[] { "learnerId", "batchId", "centerId", "learnerUUID", "fName", "mName", "lname", "certName", "gender", "mobile1", "dob", "learningStartDate", "learningEndDate" })
+                dt.Columns.Add(c);
+            foreach (int id in learnerIds)
+                dt.Rows.Add(id, batchId, 7, "L" + id, "First" + id, "", "Last", "Learner " + id, "Male", "9000000000", "2000-01-01",
+                    DateTime.Today.AddDays(-30).ToString("yyyy-MM-dd"), DateTime.Today.AddDays(30).ToString("yyyy-MM-dd"));
+            ProgressBar bar = new ProgressBar();
+            new GetMaster().UpdateInsertLearnerData(dt, ref bar, batchId);
+        }
+
+        /// <summary>Attendance rows, stored as the attendance download stores them.</summary>
+        public static DataTable Attendance(params object[][] rows)
+        {
+            DataTable dt = new DataTable();
+            foreach (string c in new[] { "learnerId", "fingerId", "attendanceDate", "status", "learnerFingerId", "mode", "uploaded", "uploadDate", "personRole", "smsSent", "smsSentDate" })
+                dt.Columns.Add(c);
+            foreach (object[] r in rows) dt.Rows.Add(r);
+            return dt;
+        }
+
+        /// <summary>Reads the database as the program's own queries do.</summary>
+        public static DataTable Query(string sql)
+        {
+            DataTable dt = new DataTable();
+            new AppOleDb.OleDbDataAdapter(sql, Program.MSAccessCon).Fill(dt);
+            return dt;
+        }
+    }
+}

@@ -332,19 +332,19 @@ namespace DalveLor
 
         private void picbxUploadLearner_Click(object sender, EventArgs e)
         {
-            FrmUploadMaster frmUpload = new FrmUploadMaster(frmMain);
+            FrmUploadFpData frmUpload = new FrmUploadFpData(frmMain);
             frmUpload.ShowDialog();
         }
 
         private void pnlUploaLearner_Click(object sender, EventArgs e)
         {
-            FrmUploadMaster frmUpload = new FrmUploadMaster(frmMain);
+            FrmUploadFpData frmUpload = new FrmUploadFpData(frmMain);
             frmUpload.ShowDialog();
         }
 
         private void lblUploadearner_Click(object sender, EventArgs e)
         {
-            FrmUploadMaster frmUpload = new FrmUploadMaster(frmMain);
+            FrmUploadFpData frmUpload = new FrmUploadFpData(frmMain);
             frmUpload.ShowDialog();
         }
 

@@ -21,6 +21,34 @@ namespace DalveLor.Tests
             return dir;
         }
 
+        /// <summary>A registered center, 7, as the registration stores it.</summary>
+        public static void Register()
+        {
+            DataTable login = new DataTable();
+            foreach (string c in new[] { "centerCode", "centerId", "centerName", "mobileNumber", "email" }) login.Columns.Add(c);
+            login.Rows.Add("C-7", "7", "Center Seven", "9000000000", "c7@example.org");
+            new GetMaster().InsertUpdateLoginDetails("admin", "secret", login);
+        }
+
+        /// <summary>Course 1 with batches 11 and 12, and course 2 with batch 21, as SYNC stores them.</summary>
+        public static void Courses()
+        {
+            DataTable courses = new DataTable();
+            courses.Columns.Add("pklCourseId", typeof(int));
+            courses.Columns.Add("vsCourseName");
+            courses.Columns.Add("lCourseDuration", typeof(int));
+            courses.Rows.Add(1, "Basic", 90);
+            courses.Rows.Add(2, "Advanced", 120);
+            new GetMaster().InsertUpdateCourseDetails(courses);
+            DataTable batches = new DataTable();
+            foreach (string c in new[] { "pklBatchId", "vsBatchName", "fklCourseId", "dtStartDate", "dtEndDate", "shiftStartTime", "shiftEndTime" }) batches.Columns.Add(c);
+            batches.Columns["dtStartDate"].DataType = batches.Columns["dtEndDate"].DataType = typeof(DateTime);
+            batches.Rows.Add(11, "Morning", 1, DateTime.Today.AddDays(-10), DateTime.Today.AddDays(10), "00:00:00", "23:59:59");
+            batches.Rows.Add(12, "Evening", 1, DateTime.Today.AddDays(-10), DateTime.Today.AddDays(10), "00:00:00", "23:59:59");
+            batches.Rows.Add(21, "Accounts", 2, DateTime.Today.AddDays(-10), DateTime.Today.AddDays(10), "00:00:00", "23:59:59");
+            new GetMaster().InsertUpdateBatchWithShiftDetails(batches);
+        }
+
         /// <summary>Learners of a batch, stored as the learner download stores them.</summary>
         public static void AddLearners(int batchId, params int[] learnerIds)
         {

@@ -454,7 +454,7 @@ namespace DalveLor
             bool isInternetConnected = false;
             try
             {
-                HttpWebRequest webreq = (HttpWebRequest)WebRequest.Create("http://www.provider.example");
+                HttpWebRequest webreq = (HttpWebRequest)WebRequest.Create(System.Configuration.ConfigurationManager.AppSettings["internetCheckUrl"]);
                 HttpWebResponse webResp = (HttpWebResponse)webreq.GetResponse();
                 if (webResp.StatusCode == HttpStatusCode.OK)
                 {
@@ -501,8 +501,8 @@ namespace DalveLor
 
                 string url = "";
                 string urlBeta = "";
-                url = "http://files.provider.example:9090/file/RELEASE_PACKAGE_ID";
-                urlBeta = "http://files.provider.example:9090//file/BETA_PACKAGE_ID";
+                url = System.Configuration.ConfigurationManager.AppSettings["updateUrl"];
+                urlBeta = System.Configuration.ConfigurationManager.AppSettings["updateBetaUrl"];
 
                 string guid1 = Guid.NewGuid().ToString();
 

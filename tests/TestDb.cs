@@ -62,6 +62,16 @@ namespace DalveLor.Tests
             new GetMaster().UpdateInsertLearnerData(dt, ref bar, batchId);
         }
 
+        /// <summary>Employees of center 7, stored as the employee download stores them.</summary>
+        public static void AddEmployees(params int[] employeeIds)
+        {
+            DataTable dt = new DataTable();
+            foreach (string c in new[] { "employeeId", "name", "gender", "dob", "email", "mobile" }) dt.Columns.Add(c);
+            foreach (int id in employeeIds) dt.Rows.Add(id, "Employee " + id, "Female", "1990-01-01", "e" + id + "@example.org", "9100000000");
+            ProgressBar bar = new ProgressBar();
+            new GetMaster().SaveEmployeeData(dt, ref bar);
+        }
+
         /// <summary>Attendance rows, stored as the attendance download stores them.</summary>
         public static DataTable Attendance(params object[][] rows)
         {

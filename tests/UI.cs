@@ -1,10 +1,34 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 
 namespace DalveLor.Tests
 {
+    /// <summary>Answers every message box that opens on this thread, and keeps their texts.</summary>
+    sealed class MessageBoxes : IDisposable
+    {
+        public readonly List<string> Texts = new List<string>();
+        public DialogResult Answer = DialogResult.Yes;
+        readonly Timer timer = new Timer { Interval = 50 };
+
+        public MessageBoxes()
+        {
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToArray())
+                {
+                    Texts.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(box));
+                    box.DialogResult = Answer;
+                }
+            };
+            timer.Start();
+        }
+
+        public void Dispose() { timer.Dispose(); }
+    }
+
     /// <summary>Reaches a form's own controls and handlers, as a user's clicks do.</summary>
     static class UI
     {
@@ -18,6 +42,23 @@ namespace DalveLor.Tests
         public static void Click(object form, string handler)
         {
             form.GetType().GetMethod(handler, Any).Invoke(form, new object[] { null, EventArgs.Empty });
+        }
+
+        public static object Call(object form, string method, params object[] args)
+        {
+            return form.GetType().GetMethod(method, Any).Invoke(form, args);
+        }
+
+        /// <summary>Runs the message loop until the condition holds, for at most the given seconds.</summary>
+        public static bool WaitFor(Func<bool> condition, int seconds = 10)
+        {
+            DateTime end = DateTime.Now.AddSeconds(seconds);
+            while (!condition() && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+            return condition();
         }
 
         /// <summary>Runs the program's Main; inside its message loop, once, runs the given steps on the main window.</summary>

@@ -232,6 +232,17 @@ namespace System.Data.OleDb
 
         public int FieldCount { get { return reader.FieldCount; } }
         public string GetName(int i) { return reader.GetName(i); }
+
+        /// <summary>The column's declared type as Jet gives it (Long as Int32), or String.</summary>
+        internal Type GetFieldType(int i)
+        {
+            try
+            {
+                Type type = reader.GetFieldType(i);
+                return type == typeof(long) ? typeof(int) : type ?? typeof(string);
+            }
+            catch (Exception) { return typeof(string); }
+        }
         public bool Read() { return reader.Read(); }
         public object this[string name] { get { return this[reader.GetOrdinal(name)]; } }
 
@@ -286,10 +297,12 @@ namespace System.Data.OleDb
             {
                 List<object[]> rows = new List<object[]>();
                 string[] names;
+                Type[] declared;
                 using (OleDbDataReader reader = SelectCommand.ExecuteReader())
                 {
                     names = new string[reader.FieldCount];
-                    for (int i = 0; i < names.Length; i++) names[i] = reader.GetName(i);
+                    declared = new Type[names.Length];
+                    for (int i = 0; i < names.Length; i++) { names[i] = reader.GetName(i); declared[i] = reader.GetFieldType(i); }
                     while (reader.Read())
                     {
                         object[] values = new object[names.Length];
@@ -306,7 +319,9 @@ namespace System.Data.OleDb
                     used.Add(name);
                     if (!dataTable.Columns.Contains(name))
                     {
-                        Type type = typeof(string);
+                        // With no row to tell, a COUNT is a Long, as in Jet.
+                        Type type = Regex.IsMatch(SelectCommand.CommandText, @"COUNT\s*\([^)]*\)\s+AS\s+" + Regex.Escape(names[i]) + @"\b", RegexOptions.IgnoreCase)
+                            ? typeof(int) : declared[i];
                         foreach (object[] values in rows)
                             if (values[i] != DBNull.Value) { type = values[i].GetType(); break; }
                         dataTable.Columns.Add(name, type);

@@ -1,0 +1,166 @@
+using System;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using DalveLor.Stubs;
+using Xunit;
+
+namespace DalveLor.Tests
+{
+    /// <summary>The jobs that talk to the server, against the server stand-in on the address in App.config.</summary>
+    public class ServerJobTests : IDisposable
+    {
+        static readonly string DataFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "server", "data.json");
+        Server server;
+        readonly GetMaster gm = new GetMaster();
+
+        public ServerJobTests()
+        {
+            TestDb.Fresh();
+            TestDb.Register();
+            Program.centerId = 7;
+            Program.courseId = 1;
+            Program.batchId = 11;
+            StartServer(DataFile);
+        }
+
+        void StartServer(string dataFile)
+        {
+            if (server != null) server.Stop();
+            server = new Server(dataFile, new Uri(Program.restAPIUrl).GetLeftPart(UriPartial.Authority) + "/");
+            server.Start();
+        }
+
+        public void Dispose() { server.Stop(); }
+
+        [Fact]
+        public void SyncStoresCoursesBatchesWithShiftsAndPlaces()
+        {
+            UI.Call(new FrmSYNC(null), "Sync");
+
+            Assert.Equal(new[] { "Basic Computing", "Accounting" }, gm.GetCourseMaster().Rows.Cast<DataRow>().Select(r => r["vsCourseName"]));
+            DataTable batches = gm.GetBatchMaster(1);
+            Assert.Equal(2, batches.Rows.Count);
+            Assert.Equal("16:00:00", batches.Rows[1]["shiftStartTime"]);
+            Assert.Equal(new DateTime(2026, 12, 1), batches.Rows[0]["dtStartDate"]);
+            Assert.Equal(2, TestDb.Query("SELECT * FROM efTalukaMaster").Rows.Count);
+        }
+
+        [Fact]
+        public void DownloadStoresTheBatchsLearnersAndTheCentersEmployees()
+        {
+            frmDownloadData form = new frmDownloadData(null);
+            UI.Click(form, "frmDownloadData_Load");
+            form.DownloadLearnerData();
+            form.DownloadEmployeeData();
+
+            DataTable learners = gm.GetLearnersForFingerprintEnrollment(11);
+            Assert.Equal(new[] { "Asha Patil", "Ravi Shah" }, learners.Rows.Cast<DataRow>().Select(r => r["vsCertName"]).OrderBy(n => n));
+            Assert.Equal(102, gm.getLearnerIdFromSolarLearnerId("102"));
+            Assert.Equal(2, TestDb.Query("SELECT * FROM efemployeemaster").Rows.Count);
+        }
+
+        [Fact]
+        public void FingerprintDownloadStoresTheSelectedPeoplesTemplates()
+        {
+            TestDb.AddLearners(11, 101, 102);
+            TestDb.AddEmployees(501);
+            FrmDownloadFpData form = new FrmDownloadFpData(null);
+            UI.Click(form, "FrmDownloadFpData_Load");
+            ListView learners = UI.Get<ListView>(form, "lstlearners");
+            using (MessageBoxes boxes = new MessageBoxes())
+            {
+                UI.Click(form, "btnDownLoad_Click");
+                Assert.True(UI.WaitFor(() => boxes.Texts.Count == 1));
+                Assert.StartsWith("Select learners", boxes.Texts[0]);
+            }
+            learners.Items.Cast<ListViewItem>().Single(i => i.SubItems[6].Text == "102").Checked = true;
+            UI.Click(form, "btnDownLoad_Click");
+
+            DataTable fingers = gm.GetFingersEnrolled(102, PersonType.Learner);
+            Assert.Equal(2, fingers.Rows.Count);
+            Assert.Equal(true, fingers.Rows[0]["bUploaded"]);
+            Assert.Empty(gm.GetFingersEnrolled(101, PersonType.Learner).Rows);
+
+            UI.Get<RadioButton>(form, "rbEmployee").Checked = true;
+            foreach (ListViewItem item in UI.Get<ListView>(form, "lstEmployees").Items) item.Checked = true;
+            UI.Click(form, "btnDownLoad_Click");
+            Assert.Equal(2, gm.GetFingersEnrolled(501, PersonType.Employee).Rows.Count);
+        }
+
+        [Fact]
+        public void AttendanceDownloadStoresTheSelectedPeoplesAttendance()
+        {
+            TestDb.AddLearners(11, 101, 102);
+            TestDb.AddEmployees(501);
+            FrmDownloadAttendanceData form = new FrmDownloadAttendanceData(null);
+            UI.Click(form, "FrmDownloadAttendanceData_Load");
+            foreach (ListViewItem item in UI.Get<ListView>(form, "lstlearners").Items) item.Checked = item.SubItems[5].Text == "101";
+            UI.Click(form, "btnDownLoad_Click");
+
+            DataTable month = gm.GetCourseBatchWiseAttedanceDetails(101, 12, 2026);
+            Assert.Equal(new[] { "CheckIn", "CheckOut" }, month.Rows.Cast<DataRow>().Select(r => r["vsStatus"]));
+            Assert.Empty(gm.GetCourseBatchWiseAttedanceDetails(102, 12, 2026).Rows);
+
+            UI.Get<RadioButton>(form, "rbEmployee").Checked = true;
+            foreach (ListViewItem item in UI.Get<ListView>(form, "lstEmployees").Items) item.Checked = true;
+            UI.Click(form, "btnDownLoad_Click");
+            Assert.Single(gm.GetCourseBatchWiseAttedanceDetails(501, 12, 2026).Rows);
+        }
+
+        [Fact]
+        public void UploadMarksFingerprintsUploadedWithTheServersIds()
+        {
+            TestDb.Courses();
+            TestDb.AddLearners(11, 101);
+            TestDb.AddEmployees(501);
+            foreach (int finger in new[] { 1, 2 })
+            {
+                gm.AddFingerprint(101, PersonType.Learner, new FingerprintData { FingerId = finger, FpData = "TEMPLATE-101-" + finger });
+                gm.AddFingerprint(501, PersonType.Employee, new FingerprintData { FingerId = finger, FpData = "TEMPLATE-501-" + finger });
+            }
+            FrmUploadFpData form = new FrmUploadFpData(null);
+            UI.Click(form, "FrmUploadFpData_Load");
+            Label ready = UI.Get<Label>(form, "lblReadyToUpload");
+            Assert.Equal("Ready to upload fingerprints: 2", ready.Text);
+
+            UI.Click(form, "btnUpload_Click");
+
+            FrmUploadFpData reopened = new FrmUploadFpData(null);
+            UI.Click(reopened, "FrmUploadFpData_Load");
+            Assert.Equal("Ready to upload fingerprints: 0", UI.Get<Label>(reopened, "lblReadyToUpload").Text);
+            Assert.All(gm.GetFingersEnrolled(101, PersonType.Learner).Rows.Cast<DataRow>(), r => Assert.Equal(true, r["bUploaded"]));
+            RestClient client = new RestClient { EndPoint = Program.restAPIUrl + "learners/101/fingerPrintData" };
+            DataTable kept = Newtonsoft.Json.JsonConvert.DeserializeObject<DataTable>(client.MakeRequest());
+            Assert.Equal(new[] { "TEMPLATE-101-1", "TEMPLATE-101-2" }, kept.Rows.Cast<DataRow>().Select(r => r["fpData"]));
+            Assert.Equal(kept.Rows[0]["learnerFingerId"].ToString(),
+                TestDb.Query("SELECT lSolarLearnerFingerId FROM eflearnerfingerdtls WHERE fklLearnerId = 101 AND fklFingerId = 1").Rows[0][0].ToString());
+
+            UI.Get<RadioButton>(form, "rbEmployee").Checked = true;
+            UI.Click(form, "btnUpload_Click");
+            Assert.All(gm.GetFingersEnrolled(501, PersonType.Employee).Rows.Cast<DataRow>(), r => Assert.Equal(true, r["bUploaded"]));
+        }
+
+        [Fact]
+        public void UpdatesSaysUpToDateOrDownloadsTheNewerPackage()
+        {
+            FrmUpdate form = new FrmUpdate(null);
+            Assert.False(form.CheckForBizClientNewVersion());
+
+            string newer = Path.Combine(TestDb.Fresh(), "data.json");
+            File.WriteAllText(newer, File.ReadAllText(DataFile).Replace("\"version\": \"1.0.0.0\"", "\"version\": \"1.0.1.0\""));
+            Directory.CreateDirectory(Path.Combine(Path.GetDirectoryName(newer), "files"));
+            foreach (string file in Directory.GetFiles(Path.Combine(Path.GetDirectoryName(DataFile), "files")))
+                File.Copy(file, Path.Combine(Path.GetDirectoryName(newer), "files", Path.GetFileName(file)));
+            StartServer(newer);
+            Assert.True(form.CheckForBizClientNewVersion());
+
+            string package = Path.Combine(Application.StartupPath, "BizClientUpdate.zip");
+            File.Delete(package);
+            form.UpdateBizClient();
+            Assert.True(UI.WaitFor(() => File.Exists(package) && new FileInfo(package).Length > 0));
+            File.Delete(package);
+        }
+    }
+}

@@ -44,10 +44,12 @@ namespace DalveLor
             if (MSAccessCon.State == ConnectionState.Open) MSAccessCon.Close();
         }
 
+        /// <summary>Ends the program, from any thread, as when the updater has been started.</summary>
         public static void ExitApp()
         {
             CloseConnection();
             Application.Exit();
+            Environment.Exit(0);
         }
     }
 }

@@ -1,7 +1,6 @@
 // Stand-in for updater.exe, the separate program that the update job starts beside the program
-// once BizClientUpdate.zip is downloaded. A plain stand-in: it says what it found and ends.
+// once BizClientUpdate.zip is downloaded. A plain stand-in: it says so and ends.
 using System;
-using System.IO;
 
 namespace DalveLor.Stubs
 {
@@ -9,8 +8,7 @@ namespace DalveLor.Stubs
     {
         static int Main()
         {
-            string package = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "BizClientUpdate.zip");
-            Console.WriteLine(File.Exists(package) ? "Update package found: " + package : "No update package.");
+            Console.WriteLine("updater stand-in: started; it installs nothing.");
             return 0;
         }
     }

@@ -1199,9 +1199,9 @@ namespace DalveLor
                 // ShowLearnerAttendanceStatus relies on the ascending date order. Fill opens and
                 // closes the connection itself.
                 command = new OleDbCommand("SELECT DISTINCT eflearnercoursedtls.fklLearnerId, eflearnercoursedtls.fklBatchId, DateValue(eflearnerattendancedtls.dtAttendanceDate) AS AttendanceDate, eflearnerattendancedtls.vsPersonRole FROM eflearnercoursedtls INNER JOIN eflearnerattendancedtls ON (eflearnercoursedtls.fklLearnerId = eflearnerattendancedtls.fklLearnerId AND eflearnerattendancedtls.vsPersonRole = @vsPersonRole) WHERE eflearnercoursedtls.fklBatchId = @fklBatchId AND eflearnercoursedtls.fklLearnerId = @fklLearnerId ORDER BY DateValue(eflearnerattendancedtls.dtAttendanceDate)", connection);
+                command.Parameters.AddWithValue("@vsPersonRole", PersonType.Learner.ToString());
                 command.Parameters.AddWithValue("@fklBatchId", batchId);
                 command.Parameters.AddWithValue("@fklLearnerId", learnerId);
-                command.Parameters.AddWithValue("@vsPersonRole", PersonType.Learner.ToString());
 
                 OleDbDataAdapter da = new OleDbDataAdapter(command);
                 DataTable dataTable = new DataTable();

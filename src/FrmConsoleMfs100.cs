@@ -1105,9 +1105,9 @@ namespace DalveLor
             {
                 cmd = new OleDbCommand("SELECT DISTINCT eflearnercoursedtls.fklLearnerId, eflearnercoursedtls.fklBatchId, DateValue(eflearnerattendancedtls.dtAttendanceDate) AS AttendanceDate, eflearnerattendancedtls.vsPersonRole " +
                                         "FROM eflearnercoursedtls INNER JOIN eflearnerattendancedtls ON (eflearnercoursedtls.fklLearnerId = eflearnerattendancedtls.fklLearnerId AND eflearnerattendancedtls.vsPersonRole = @vsPersonRole) WHERE eflearnercoursedtls.fklBatchId = @fklBatchId AND eflearnercoursedtls.fklLearnerId = @fklLearnerId ORDER BY DateValue(eflearnerattendancedtls.dtAttendanceDate)", cn);
+                cmd.Parameters.AddWithValue("@vsPersonRole", PersonType.Learner.ToString());
                 cmd.Parameters.AddWithValue("@fklBatchId", batchId);
                 cmd.Parameters.AddWithValue("@fklLearnerId", learnerId);
-                cmd.Parameters.AddWithValue("@vsPersonRole", PersonType.Learner.ToString());
 
                 OleDbDataAdapter da = new OleDbDataAdapter(cmd);
                 DataTable dt = new DataTable();

@@ -2494,7 +2494,7 @@ namespace DalveLor
             {
                 ListViewItem selectedItem = lstEmployee.SelectedItems[0];
                 employeeFingerprint = new EmployeeFingerprint();
-                employeeFingerprint.EmployeeId = Convert.ToInt32(selectedItem.SubItems[2].Text);
+                employeeFingerprint.EmployeeId = Convert.ToInt32(selectedItem.SubItems[4].Text);
                 employeeFingerprint.EmployeeName = selectedItem.SubItems[1].Text;
                 employeeFingerprint.Gender = selectedItem.SubItems[2].Text;
 

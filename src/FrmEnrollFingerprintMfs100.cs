@@ -1475,9 +1475,9 @@ namespace DalveLor
                 ImageScan imageScan = new ImageScan();
 
                 if (personType == PersonType.Learner)
-                    imageScan.CompressImage(b, 10, Application.StartupPath + "\\" + Program.courseId + "\\" + Program.batchId + "\\" + "Fingerprint" + "\\" + learnerFingerprint.FormNo + "_" + fingerTag + ".jpg");
+                    imageScan.CompressImage((Bitmap)b.Clone(), 10, Application.StartupPath + "\\" + Program.courseId + "\\" + Program.batchId + "\\" + "Fingerprint" + "\\" + learnerFingerprint.FormNo + "_" + fingerTag + ".jpg");
                 else
-                    imageScan.CompressImage(b, 10, Application.StartupPath + "\\" + "1" + "\\" + "Employee" + "\\" + "Fingerprint" + "\\" + employeeFingerprint.EmployeeId + "_" + fingerTag + ".jpg");
+                    imageScan.CompressImage((Bitmap)b.Clone(), 10, Application.StartupPath + "\\" + "1" + "\\" + "Employee" + "\\" + "Fingerprint" + "\\" + employeeFingerprint.EmployeeId + "_" + fingerTag + ".jpg");
             }
             catch (Exception ex)
             {

@@ -1,0 +1,124 @@
+using System;
+using System.Data;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace DalveLor.Tests
+{
+    public class EnrolmentTests
+    {
+        readonly GetMaster gm = new GetMaster();
+
+        public EnrolmentTests()
+        {
+            TestDb.Fresh();
+            TestDb.Register();
+            TestDb.Courses();
+            TestDb.AddLearners(11, 101, 102);
+            TestDb.AddEmployees(501);
+            Program.courseId = 1;
+            Program.batchId = 11;
+        }
+
+        static void Select(Form form, string list, string id, int idColumn)
+        {
+            ListView view = UI.Get<ListView>(form, list);
+            foreach (ListViewItem item in view.Items) item.Selected = item.SubItems[idColumn].Text == id;
+            UI.Click(form, list + "_SelectedIndexChanged");
+        }
+
+        static void Capture(Form form, string fingerRadio, int finger)
+        {
+            UI.Get<RadioButton>(form, fingerRadio).Checked = true;
+            Finger.Place(finger);
+            UI.Call(form, "btnCapture_LinkClicked", null, null);
+        }
+
+        static Form Open(bool mfs100)
+        {
+            Form form = mfs100 ? (Form)new FrmEnrollFingerprintMfs100(null) : new FrmEnrollFingerprint(null);
+            form.Show();
+            Application.DoEvents();
+            return form;
+        }
+
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void EnrolsFingersOfALearnerAndAnEmployee(bool mfs100)
+        {
+            using (MessageBoxes boxes = new MessageBoxes())
+            {
+                Form form = Open(mfs100);
+                Select(form, "lstlearners", "101", 4);
+                Capture(form, "rbRightThumb", 1);
+                Capture(form, "rbRightIndex", 2);
+
+                Assert.Equal(new[] { 1, 2 }, gm.GetFingersEnrolled(101, PersonType.Learner).Rows.Cast<DataRow>().Select(r => (int)r["pklFingerId"]));
+                Assert.Contains(boxes.Texts, t => t.StartsWith("Fingerprint is saved successfully"));
+                Assert.Equal("2", UI.Get<ListView>(form, "lstlearners").Items.Cast<ListViewItem>().Single(i => i.SubItems[4].Text == "101").SubItems[3].Text);
+
+                UI.Get<RadioButton>(form, "rbEmployee").Checked = true;
+                Select(form, "lstEmployee", "501", mfs100 ? 2 : 4);
+                Capture(form, "rbLeftThumb", 3);
+                Assert.Single(gm.GetFingersEnrolled(501, PersonType.Employee).Rows);
+                form.Close();
+            }
+        }
+
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void RefusesAFingerEnrolledForAnotherPerson(bool mfs100)
+        {
+            gm.AddFingerprint(102, PersonType.Learner, new FingerprintData { FingerId = 6, FpData = Template(7) });
+            using (MessageBoxes boxes = new MessageBoxes())
+            {
+                Form form = Open(mfs100);
+                Select(form, "lstlearners", "101", 4);
+                Capture(form, "rbRightThumb", 7);
+
+                Assert.Empty(gm.GetFingersEnrolled(101, PersonType.Learner).Rows);
+                Assert.Contains(boxes.Texts, t => t.StartsWith("You cannot enroll this fingerprint because it matches with the following learner's fingerprint") && t.Contains("Learner 102"));
+                form.Close();
+            }
+        }
+
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void AsksBeforeReEnrollingAndKeepsAFingerUsedForAttendance(bool mfs100)
+        {
+            gm.AddFingerprint(101, PersonType.Learner, new FingerprintData { FingerId = 1, FpData = Template(1) });
+            gm.AddFingerprint(101, PersonType.Learner, new FingerprintData { FingerId = 2, FpData = Template(2) });
+            gm.SaveDownloadedAttendanceData(TestDb.Attendance(
+                new object[] { 101, 2, DateTime.Today.ToString("yyyy-MM-dd") + " 09:00:00", "CheckIn", 1, "FPScan", false, "", "Learner", 0, "" }), PersonType.Learner);
+            using (MessageBoxes boxes = new MessageBoxes())
+            {
+                Form form = Open(mfs100);
+                Select(form, "lstlearners", "101", 4);
+                boxes.Answer = DialogResult.No;
+                Capture(form, "rbRightThumb", 11);
+                Assert.Equal(Template(1), gm.GetFingersEnrolled(101, PersonType.Learner).Rows[0]["vsFPData"]);
+
+                boxes.Answer = DialogResult.Yes;
+                Capture(form, "rbRightThumb", 11);
+                Assert.Equal(Template(11), gm.GetFingersEnrolled(101, PersonType.Learner).Rows[0]["vsFPData"]);
+
+                int asked = boxes.Texts.Count;
+                Capture(form, "rbRightIndex", 12);
+                Assert.Equal(Template(2), gm.GetFingersEnrolled(101, PersonType.Learner).Rows[1]["vsFPData"]);
+                Assert.Contains(boxes.Texts.Skip(asked), t => t.Contains("attendance"));
+                form.Close();
+            }
+        }
+
+        /// <summary>The template the scanners make of a finger.</summary>
+        static string Template(int finger)
+        {
+            Finger.Place(finger);
+            return Convert.ToBase64String(DalveLor.Scanners.FingerGlass.Template(DalveLor.Scanners.FingerGlass.Frame()));
+        }
+    }
+}

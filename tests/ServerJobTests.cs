@@ -11,7 +11,7 @@ namespace DalveLor.Tests
     /// <summary>The jobs that talk to the server, against the server stand-in on the address in App.config.</summary>
     public class ServerJobTests : IDisposable
     {
-        static readonly string DataFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "server", "data.json");
+        static readonly string DataFile = TestDb.ServerData;
         Server server;
         readonly GetMaster gm = new GetMaster();
 
@@ -28,8 +28,7 @@ namespace DalveLor.Tests
         void StartServer(string dataFile)
         {
             if (server != null) server.Stop();
-            server = new Server(dataFile, new Uri(Program.restAPIUrl).GetLeftPart(UriPartial.Authority) + "/");
-            server.Start();
+            server = TestDb.StartServer(dataFile);
         }
 
         public void Dispose() { server.Stop(); }

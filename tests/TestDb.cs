@@ -82,6 +82,16 @@ namespace DalveLor.Tests
             return dt;
         }
 
+        public static readonly string ServerData = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "server", "data.json");
+
+        /// <summary>The server stand-in, serving the given data on the address in App.config.</summary>
+        public static DalveLor.Stubs.Server StartServer(string dataFile)
+        {
+            DalveLor.Stubs.Server server = new DalveLor.Stubs.Server(dataFile, new Uri(Program.restAPIUrl).GetLeftPart(UriPartial.Authority) + "/");
+            server.Start();
+            return server;
+        }
+
         /// <summary>Reads the database as the program's own queries do.</summary>
         public static DataTable Query(string sql)
         {

@@ -29,24 +29,25 @@ namespace DalveLor.Scanners
             }
         }
 
-        /// <summary>The placed finger as an 8-bit grey frame, or a blank frame with no finger.</summary>
+        /// <summary>The placed finger as an 8-bit grey frame; a blank frame with no finger, or while its file is still being written.</summary>
         public static byte[] Frame()
         {
             byte[] frame = new byte[Width * Height];
-            if (!IsPresent)
+            for (int i = 0; i < frame.Length; i++) frame[i] = 255;
+            if (!IsPresent) return frame;
+            try
             {
-                for (int i = 0; i < frame.Length; i++) frame[i] = 255;
-                return frame;
+                using (Stream stream = File.OpenRead(ImagePath))
+                using (Bitmap image = new Bitmap(stream))
+                using (Bitmap scaled = new Bitmap(image, Width, Height))
+                    for (int y = 0; y < Height; y++)
+                        for (int x = 0; x < Width; x++)
+                        {
+                            Color c = scaled.GetPixel(x, y);
+                            frame[y * Width + x] = (byte)((c.R * 30 + c.G * 59 + c.B * 11) / 100);
+                        }
             }
-            using (Stream stream = File.OpenRead(ImagePath))
-            using (Bitmap image = new Bitmap(stream))
-            using (Bitmap scaled = new Bitmap(image, Width, Height))
-                for (int y = 0; y < Height; y++)
-                    for (int x = 0; x < Width; x++)
-                    {
-                        Color c = scaled.GetPixel(x, y);
-                        frame[y * Width + x] = (byte)((c.R * 30 + c.G * 59 + c.B * 11) / 100);
-                    }
+            catch (Exception) { for (int i = 0; i < frame.Length; i++) frame[i] = 255; }
             return frame;
         }
 

@@ -202,12 +202,12 @@ namespace NITGEN.SDK.NBioBSP
             fir = null;
             if (!opened) return Error.DEVICE_NOT_OPENED;
             DateTime end = DateTime.Now.AddMilliseconds(timeout);
-            while (!FingerGlass.IsPresent)
+            byte[] frame;
+            while (FingerGlass.Quality(frame = FingerGlass.Frame()) == 0)
             {
                 if (DateTime.Now >= end) return Error.CAPTURE_TIMEOUT;
                 Thread.Sleep(50);
             }
-            byte[] frame = FingerGlass.Frame();
             FingerGlass.Lift();
             fir = new Type.HFIR { Template = FingerGlass.Template(frame) };
             if (audit != null) audit.Image = frame;

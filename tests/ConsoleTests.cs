@@ -15,13 +15,7 @@ namespace DalveLor.Tests
 
         public ConsoleTests()
         {
-            TestDb.Fresh();
-            TestDb.Register();
-            TestDb.Courses();
-            TestDb.AddLearners(11, 101, 102);
-            TestDb.AddEmployees(501);
-            Program.courseId = 1;
-            Program.batchId = 11;
+            TestDb.Center();
             Enrolled(101, PersonType.Learner, 21);
             Enrolled(501, PersonType.Employee, 22);
             server = TestDb.StartServer(TestDb.ServerData);

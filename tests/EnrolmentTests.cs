@@ -12,13 +12,7 @@ namespace DalveLor.Tests
 
         public EnrolmentTests()
         {
-            TestDb.Fresh();
-            TestDb.Register();
-            TestDb.Courses();
-            TestDb.AddLearners(11, 101, 102);
-            TestDb.AddEmployees(501);
-            Program.courseId = 1;
-            Program.batchId = 11;
+            TestDb.Center();
         }
 
         static void Select(Form form, string list, string id, int idColumn)

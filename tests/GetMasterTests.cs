@@ -111,13 +111,10 @@ namespace DalveLor.Tests
             Assert.Equal("No", found.Rows[0]["vsEnrolled"]);
             Assert.Single(gm.SearchLearners("11", "L102").Rows);
 
-            DataTable courses = new DataTable();
-            courses.Columns.Add("pklCourseId", typeof(int));
-            courses.Columns.Add("vsCourseName");
-            courses.Columns.Add("lCourseDuration", typeof(int));
-            courses.Rows.Add(1, "Basic", 90);
-            courses.Rows.Add(2, "Advanced", 120);
-            Assert.True(gm.InsertUpdateCourseDetails(courses));
+            // Each store of the courses first empties the table with "DELETE *".
+            TestDb.Courses();
+            DataTable courses = gm.GetCourseMaster();
+            Assert.Equal(2, courses.Rows.Count);
             courses.Rows.RemoveAt(1);
             Assert.True(gm.InsertUpdateCourseDetails(courses));
             Assert.Single(gm.GetCourseMaster().Rows);

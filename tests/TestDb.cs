@@ -49,6 +49,18 @@ namespace DalveLor.Tests
             new GetMaster().InsertUpdateBatchWithShiftDetails(batches);
         }
 
+        /// <summary>A registered center with its courses, learners 101 and 102 of batch 11 (selected), and employee 501.</summary>
+        public static void Center()
+        {
+            Fresh();
+            Register();
+            Courses();
+            AddLearners(11, 101, 102);
+            AddEmployees(501);
+            Program.courseId = 1;
+            Program.batchId = 11;
+        }
+
         /// <summary>Learners of a batch, stored as the learner download stores them.</summary>
         public static void AddLearners(int batchId, params int[] learnerIds)
         {

@@ -18,7 +18,6 @@ namespace System.Data.OleDb
     public sealed class OleDbConnection : IDisposable
     {
         internal SqliteConnection Inner;
-        internal OleDbTransaction Transaction;
         string connectionString;
 
         public OleDbConnection() { }
@@ -68,7 +67,6 @@ namespace System.Data.OleDb
         public void Close()
         {
             if (Inner != null) { Inner.Dispose(); Inner = null; }
-            Transaction = null;
         }
 
         public void Dispose() { Close(); }
@@ -76,24 +74,18 @@ namespace System.Data.OleDb
         public OleDbTransaction BeginTransaction()
         {
             if (State != ConnectionState.Open) throw new InvalidOperationException("The connection is not open.");
-            Transaction = new OleDbTransaction(this, Inner.BeginTransaction());
-            return Transaction;
+            return new OleDbTransaction(Inner.BeginTransaction());
         }
     }
 
     public sealed class OleDbTransaction : IDisposable
     {
-        readonly OleDbConnection connection;
         readonly SqliteTransaction inner;
 
-        internal OleDbTransaction(OleDbConnection connection, SqliteTransaction inner)
-        {
-            this.connection = connection;
-            this.inner = inner;
-        }
+        internal OleDbTransaction(SqliteTransaction inner) { this.inner = inner; }
 
-        public void Commit() { inner.Commit(); connection.Transaction = null; }
-        public void Rollback() { inner.Rollback(); connection.Transaction = null; }
+        public void Commit() { inner.Commit(); }
+        public void Rollback() { inner.Rollback(); }
         public void Dispose() { inner.Dispose(); }
     }
 

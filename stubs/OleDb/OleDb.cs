@@ -91,15 +91,12 @@ namespace System.Data.OleDb
 
     public sealed class OleDbParameter
     {
-        public OleDbParameter() { }
+        // Jet binds by position: the name, type, size and source column are not read.
         public OleDbParameter(string name, object value) { ParameterName = name; Value = value; }
-        public OleDbParameter(string name, OleDbType dbType) { ParameterName = name; OleDbType = dbType; }
-        public OleDbParameter(string name, OleDbType dbType, int size, string sourceColumn)
-            : this(name, dbType) { SourceColumn = sourceColumn; }
+        public OleDbParameter(string name, OleDbType dbType) { ParameterName = name; }
+        public OleDbParameter(string name, OleDbType dbType, int size, string sourceColumn) : this(name, dbType) { }
 
         public string ParameterName { get; set; }
-        public OleDbType OleDbType { get; set; }
-        public string SourceColumn { get; set; }
         public object Value { get; set; }
     }
 

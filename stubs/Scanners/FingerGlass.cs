@@ -32,9 +32,8 @@ namespace DalveLor.Scanners
         /// <summary>The placed finger as an 8-bit grey frame; a blank frame with no finger, or while its file is still being written.</summary>
         public static byte[] Frame()
         {
+            if (!IsPresent) return Blank();
             byte[] frame = new byte[Width * Height];
-            for (int i = 0; i < frame.Length; i++) frame[i] = 255;
-            if (!IsPresent) return frame;
             try
             {
                 using (Stream stream = File.OpenRead(ImagePath))
@@ -47,7 +46,14 @@ namespace DalveLor.Scanners
                             frame[y * Width + x] = (byte)((c.R * 30 + c.G * 59 + c.B * 11) / 100);
                         }
             }
-            catch (Exception) { for (int i = 0; i < frame.Length; i++) frame[i] = 255; }
+            catch (Exception) { return Blank(); }
+            return frame;
+        }
+
+        static byte[] Blank()
+        {
+            byte[] frame = new byte[Width * Height];
+            for (int i = 0; i < frame.Length; i++) frame[i] = 255;
             return frame;
         }
 

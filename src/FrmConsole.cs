@@ -586,6 +586,7 @@ namespace DalveLor
             this.ShowIcon = false;
             this.ShowInTaskbar = false;
             this.Text = "Learner Attendance System";
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.FrmConsole_FormClosing);
             this.Load += new System.EventHandler(this.FrmConsole_Load);
             this.Shown += new System.EventHandler(this.FrmConsole_Shown);
             this.SizeChanged += new System.EventHandler(this.FrmConsole_SizeChanged);
@@ -1697,6 +1698,12 @@ namespace DalveLor
             this.WindowState = FormWindowState.Normal;
 
             this.ResumeLayout(true);
+        }
+
+        private void FrmConsole_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            // Unchecking cancels the scanner worker through chkAutoVerify_CheckedChanged.
+            chkAutoVerify.Checked = false;
         }
 
         private void mniExit_Click(object sender, EventArgs e)

@@ -526,11 +526,11 @@ namespace DalveLor
 
                 if (isBetaCenter)
                 {
-                    webClient.DownloadFileAsync(new System.Uri(url), Application.StartupPath + @"\BizClientUpdate.zip");
+                    webClient.DownloadFileAsync(new System.Uri(urlBeta), Application.StartupPath + @"\BizClientUpdate.zip");
                 }
                 else
                 {
-                    webClient.DownloadFileAsync(new System.Uri(urlBeta), Application.StartupPath + @"\BizClientUpdate.zip");
+                    webClient.DownloadFileAsync(new System.Uri(url), Application.StartupPath + @"\BizClientUpdate.zip");
                 }
 
 

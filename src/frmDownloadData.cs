@@ -20,6 +20,7 @@ namespace DalveLor
         private System.Windows.Forms.ColumnHeader columnHeader5;
         private System.Windows.Forms.ColumnHeader Gender;
         private System.Windows.Forms.Button btnDownLoad;
+        private System.Windows.Forms.Button btnClose;
         private System.Windows.Forms.ProgressBar pgrsbrDownload;
         private System.Windows.Forms.Label lblMessage;
         private System.Windows.Forms.Label lblMsg;
@@ -58,6 +59,7 @@ namespace DalveLor
             this.columnHeader5 = new System.Windows.Forms.ColumnHeader();
             this.Gender = new System.Windows.Forms.ColumnHeader();
             this.btnDownLoad = new System.Windows.Forms.Button();
+            this.btnClose = new System.Windows.Forms.Button();
             this.pgrsbrDownload = new System.Windows.Forms.ProgressBar();
             this.lblMessage = new System.Windows.Forms.Label();
             this.lblMsg = new System.Windows.Forms.Label();
@@ -127,6 +129,21 @@ namespace DalveLor
             this.btnDownLoad.Text = "Click here to Download data";
             this.btnDownLoad.UseVisualStyleBackColor = false;
             this.btnDownLoad.Click += new System.EventHandler(this.btnDownLoad_Click);
+            // 
+            // btnClose
+            // 
+            this.btnClose.BackColor = System.Drawing.SystemColors.ActiveBorder;
+            this.btnClose.Cursor = System.Windows.Forms.Cursors.Hand;
+            this.btnClose.FlatAppearance.BorderSize = 0;
+            this.btnClose.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+            this.btnClose.Font = new System.Drawing.Font("Microsoft Sans Serif", 8F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.btnClose.Location = new System.Drawing.Point(573, 74);
+            this.btnClose.Name = "btnClose";
+            this.btnClose.Size = new System.Drawing.Size(86, 26);
+            this.btnClose.TabIndex = 548;
+            this.btnClose.Text = "Close";
+            this.btnClose.UseVisualStyleBackColor = false;
+            this.btnClose.Click += new System.EventHandler(this.btnClose_Click);
             // 
             // pgrsbrDownload
             // 
@@ -270,6 +287,7 @@ namespace DalveLor
             this.Controls.Add(this.lblMsg);
             this.Controls.Add(this.pgrsbrDownload);
             this.Controls.Add(this.btnDownLoad);
+            this.Controls.Add(this.btnClose);
             this.Controls.Add(this.listViewLearners);
             this.Controls.Add(this.listViewEmployee);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;

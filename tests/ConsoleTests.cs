@@ -50,28 +50,31 @@ namespace DalveLor.Tests
         public void MarksCheckInThenCheckOutAndReportsAnUnknownFinger(bool mfs100)
         {
             Finger.Lift();
-            Form form = mfs100 ? (Form)new FrmConsoleMfs100(null) : new FrmConsole(null);
+            Form console = mfs100 ? (Form)new FrmConsoleMfs100(null) : new FrmConsole(null);
             using (MessageBoxes boxes = new MessageBoxes())
             {
-                form.Show();
-                Application.DoEvents();
-                if (mfs100) UI.Get<CheckBox>(form, "chkAutoVerify").Checked = true;
+                UI.WhenShown(f => f == console, form =>
+                {
+                    if (mfs100) UI.Get<CheckBox>(form, "chkAutoVerify").Checked = true;
 
-                Scan(21, () => Statuses(101).Length == 1);
-                Assert.Equal(new[] { "CheckIn/Learner/91" }, Statuses(101));
-                Assert.Equal("Learner 101", UI.Get<Control>(form, "lblName").Text);
+                    Scan(21, () => Statuses(101).Length == 1);
+                    Assert.Equal(new[] { "CheckIn/Learner/91" }, Statuses(101));
+                    Assert.Equal("Learner 101", UI.Get<Control>(form, "lblName").Text);
 
-                Scan(21, () => Statuses(101).Length == 2);
-                Assert.Equal(new[] { "CheckIn/Learner/91", "CheckOut/Learner/91" }, Statuses(101));
+                    Scan(21, () => Statuses(101).Length == 2);
+                    Assert.Equal(new[] { "CheckIn/Learner/91", "CheckOut/Learner/91" }, Statuses(101));
 
-                Scan(22, () => Statuses(501).Length == 1);
-                Assert.Equal(new[] { "CheckIn/Employee/92" }, Statuses(501));
+                    Scan(22, () => Statuses(501).Length == 1);
+                    Assert.Equal(new[] { "CheckIn/Employee/92" }, Statuses(501));
 
-                Control log = UI.Get<Control>(form, "txtLog");
-                Scan(40, () => log.Text.Contains("does not match"));
-                Assert.Empty(Statuses(102));
-                UI.Get<CheckBox>(form, "chkAutoVerify").Checked = false;
-                form.Close();
+                    Control log = UI.Get<Control>(form, "txtLog");
+                    Scan(40, () => log.Text.Contains("does not match"));
+                    Assert.Empty(Statuses(102));
+                });
+                UI.Run(() => console.ShowDialog());
+
+                Finger.Place(21);
+                Assert.False(UI.WaitFor(() => Statuses(101).Length > 2, 3));
             }
         }
     }

@@ -50,7 +50,7 @@ namespace DalveLor.Tests
         public void DownloadStoresTheBatchsLearnersAndTheCentersEmployees()
         {
             frmDownloadData form = new frmDownloadData(null);
-            UI.Click(form, "frmDownloadData_Load");
+            form.Show();
             form.DownloadLearnerData();
             form.DownloadEmployeeData();
 
@@ -58,6 +58,8 @@ namespace DalveLor.Tests
             Assert.Equal(new[] { "Asha Patil", "Ravi Shah" }, learners.Rows.Cast<DataRow>().Select(r => r["vsCertName"]).OrderBy(n => n));
             Assert.Equal(102, gm.getLearnerIdFromSolarLearnerId("102"));
             Assert.Equal(2, TestDb.Query("SELECT * FROM efemployeemaster").Rows.Count);
+            UI.Get<Button>(form, "btnClose").PerformClick();
+            Assert.True(form.IsDisposed);
         }
 
         [Fact]
@@ -148,7 +150,8 @@ namespace DalveLor.Tests
             Assert.False(form.CheckForBizClientNewVersion());
 
             string newer = Path.Combine(TestDb.Fresh(), "data.json");
-            File.WriteAllText(newer, File.ReadAllText(DataFile).Replace("\"version\": \"1.0.0.0\"", "\"version\": \"1.0.1.0\""));
+            File.WriteAllText(newer, File.ReadAllText(DataFile).Replace("\"version\": \"1.0.0.0\"", "\"version\": \"1.0.1.0\"")
+                .Replace("\"betaCenters\": []", "\"betaCenters\": [8]"));
             Directory.CreateDirectory(Path.Combine(Path.GetDirectoryName(newer), "files"));
             foreach (string file in Directory.GetFiles(Path.Combine(Path.GetDirectoryName(DataFile), "files")))
                 File.Copy(file, Path.Combine(Path.GetDirectoryName(newer), "files", Path.GetFileName(file)));
@@ -156,9 +159,14 @@ namespace DalveLor.Tests
             Assert.True(form.CheckForBizClientNewVersion());
 
             string package = Path.Combine(Application.StartupPath, "BizClientUpdate.zip");
-            File.Delete(package);
-            form.UpdateBizClient();
-            Assert.True(UI.WaitFor(() => File.Exists(package) && new FileInfo(package).Length > 0));
+            foreach (var center in new[] { new { id = 7, file = "BizClientUpdate.zip" }, new { id = 8, file = "BizClientUpdateBeta.zip" } })
+            {
+                File.Delete(package);
+                Program.centerId = center.id;
+                form.UpdateBizClient();
+                long size = new FileInfo(Path.Combine(Path.GetDirectoryName(newer), "files", center.file)).Length;
+                Assert.True(UI.WaitFor(() => File.Exists(package) && new FileInfo(package).Length == size), center.file);
+            }
             File.Delete(package);
         }
     }

@@ -61,23 +61,37 @@ namespace DalveLor.Tests
             return condition();
         }
 
-        /// <summary>Runs the program's Main; inside its message loop, once, runs the given steps on the main window.</summary>
-        public static void RunMain(Action<Form> steps)
+        static Exception failure;
+
+        /// <summary>Once a form that fits shows, inside the running message loop, runs the steps on it and closes it unless they ended it.</summary>
+        public static void WhenShown(Func<Form, bool> fits, Action<Form> steps)
         {
-            Exception failure = null;
             EventHandler idle = null;
             idle = (s, e) =>
             {
-                Form main = Application.OpenForms.OfType<FrmMain>().FirstOrDefault();
-                if (main == null || !main.Visible) return;
+                Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && fits(f));
+                if (form == null) return;
                 Application.Idle -= idle;
-                try { steps(main); }
-                catch (Exception ex) { failure = ex; }
-                main.Close();
+                try { steps(form); }
+                catch (Exception ex) { failure = failure ?? ex; }
+                if (form.DialogResult == DialogResult.None) form.Close();
             };
             Application.Idle += idle;
-            typeof(Program).GetMethod("Main", Any).Invoke(null, null);
+        }
+
+        /// <summary>Runs a message loop, such as Main or ShowDialog, and throws what steps run inside it threw.</summary>
+        public static void Run(Action loop)
+        {
+            failure = null;
+            loop();
             if (failure != null) throw new Exception("Steps failed", failure);
+        }
+
+        /// <summary>Runs the program's Main; inside its message loop, once, runs the given steps on the main window.</summary>
+        public static void RunMain(Action<Form> steps)
+        {
+            WhenShown(f => f is FrmMain, steps);
+            Run(() => typeof(Program).GetMethod("Main", Any).Invoke(null, null));
         }
     }
 }

@@ -25,7 +25,7 @@ namespace DalveLor
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
             GetMaster getMaster = new GetMaster();
-            if (!getMaster.IsBizClientRegistered())
+            if (!getMaster.IsBizClientRegistered() && new FrmLogin().ShowDialog() != DialogResult.OK)
             {
                 MessageBox.Show("This center is not registered with BizClient.", Title, MessageBoxButtons.OK, MessageBoxIcon.Stop);
                 return;

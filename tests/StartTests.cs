@@ -1,18 +1,35 @@
+using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 
 namespace DalveLor.Tests
 {
-    public class StartTests
+    public class StartTests : System.IDisposable
     {
+        readonly DalveLor.Stubs.Server server = TestDb.StartServer(TestDb.ServerData);
+
+        public void Dispose() { server.Stop(); }
+
         [Fact]
-        public void StartShowsTheDashboardAndThePickerChangesCourseAndBatch()
+        public void ANewInstallationLogsInThenShowsTheDashboardAndThePickerChangesCourseAndBatch()
         {
             TestDb.Fresh();
-            TestDb.Register();
             TestDb.Courses();
             string shownCourse = null, shownBatch = null;
 
+            UI.WhenShown(f => f is FrmLogin, login =>
+            {
+                UI.Get<TextBox>(login, "txtUserName").Text = "admin";
+                UI.Get<TextBox>(login, "txtPassword").Text = "wrong";
+                using (MessageBoxes boxes = new MessageBoxes())
+                {
+                    UI.Click(login, "btnOk_Click");
+                    Assert.StartsWith("Login failed", boxes.Texts.Single());
+                }
+                Assert.False(new GetMaster().IsBizClientRegistered());
+                UI.Get<TextBox>(login, "txtPassword").Text = "secret";
+                UI.Click(login, "btnOk_Click");
+            });
             UI.RunMain(main =>
             {
                 FrmNavigate dashboard = (FrmNavigate)main.Controls[0];
@@ -27,6 +44,7 @@ namespace DalveLor.Tests
             });
 
             Assert.Equal(7, Program.centerId);
+            Assert.Equal("Center Seven", new GetMaster().GetLoginMaster().Rows[0]["vsName"]);
             Assert.Equal("Basic", shownCourse);
             Assert.Equal(12, Program.batchId);
             Assert.Equal("Evening", shownBatch);

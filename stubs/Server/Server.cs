@@ -1,5 +1,5 @@
-// Stand-in for the remote server: serves every address the program calls under restAPIUrl, the
-// internet probe, the update packages and the driver files, from the JSON data file named on its
+// Stand-in for the remote server: serves every address the program calls under restAPIUrl (its
+// login a plain sign-in stand-in over the data's centers and their passwords), the internet probe, the update packages and the driver files, from the JSON data file named on its
 // command line and the files/ folder beside it. What is uploaded is kept, so a later download
 // returns it. Start: mono Server.exe data.json [http://127.0.0.1:5080/]; it runs until stopped.
 using System;
@@ -73,6 +73,8 @@ namespace DalveLor.Stubs
                 Send(context, 200, "OK");
             else if ((m = Regex.Match(path, @"^files/([\w.-]+)$")).Success)
                 SendFile(context, Path.Combine(files, m.Groups[1].Value));
+            else if (path == "api/login" && method == "POST")
+                Login(context, JObject.Parse(body));
             else if (path == "api/serverDateTime")
                 Send(context, 200, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
             else if (path == "api/courses")
@@ -98,6 +100,14 @@ namespace DalveLor.Stubs
                 SendJson(context, new JObject { { "result", ((JArray)data["betaCenters"]).Any(c => (string)c == m.Groups[1].Value) } });
             else
                 Send(context, 404, "Not found: " + path);
+        }
+
+        /// <summary>The center whose user name and password match, as the registration reads it; 401 for none.</summary>
+        void Login(HttpListenerContext context, JObject login)
+        {
+            JObject center = Rows("centers").FirstOrDefault(c => (string)c["userName"] == (string)login["userName"] && (string)c["password"] == (string)login["password"]);
+            if (center == null) Send(context, 401, "Wrong user name or password");
+            else SendJson(context, new JObject(new[] { "centerId", "centerCode", "centerName", "mobileNumber", "email" }.Select(f => new JProperty(f, center[f]))));
         }
 
         static string Role(string plural) { return plural == "learners" ? "Learner" : "Employee"; }

@@ -407,6 +407,7 @@ namespace DalveLor
         {
             try
             {
+                UpdateFingerprint((int)learnerId, personType, new FingerprintData { FingerId = fingerId, FpData = fpData });
                 OleDbCommand SqlCmd = new OleDbCommand("UPDATE eflearnerfingerdtls SET bUploaded = @bUploaded, lSolarLearnerFingerId = @lSolarLearnerFingerId, dtUploadDate = @dtUploadDate WHERE fklLearnerId = @fklLearnerId AND fklFingerId = @fklFingerId AND vsPersonRole = @vsPersonRole", Program.MSAccessCon);
                 SqlCmd.Parameters.AddWithValue("@bUploaded", uploadStatus);
                 SqlCmd.Parameters.AddWithValue("@lSolarLearnerFingerId", solarLearnerFingerId);

@@ -1,6 +1,8 @@
 using System;
 using System.Data;
+using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -31,6 +33,7 @@ namespace DalveLor.Tests
 
         static Form Open(bool mfs100)
         {
+            Finger.Lift();
             Form form = mfs100 ? (Form)new FrmEnrollFingerprintMfs100(null) : new FrmEnrollFingerprint(null);
             form.Show();
             Application.DoEvents();
@@ -104,6 +107,61 @@ namespace DalveLor.Tests
                 Capture(form, "rbRightIndex", 12);
                 Assert.Equal(Template(2), gm.GetFingersEnrolled(101, PersonType.Learner).Rows[1]["vsFPData"]);
                 Assert.Contains(boxes.Texts.Skip(asked), t => t.Contains("attendance"));
+                form.Close();
+            }
+        }
+
+        [Fact]
+        public void WithoutTheScannerDriverDownloadsItThenEnrols()
+        {
+            string driver = TestDb.Driver();
+            File.Delete(driver);
+            DalveLor.Stubs.Server server = TestDb.StartServer(TestDb.ServerData);
+            try
+            {
+                using (MessageBoxes boxes = new MessageBoxes())
+                {
+                    Form form = Open(false);
+                    Assert.StartsWith("Please install fingerprint scanner drivers", boxes.Texts[0]);
+                    Assert.True(File.Exists(driver));
+                    Select(form, "lstlearners", "101", 4);
+                    Capture(form, "rbRightThumb", 1);
+                    Assert.Single(gm.GetFingersEnrolled(101, PersonType.Learner).Rows);
+                    form.Close();
+                }
+            }
+            finally { server.Stop(); }
+        }
+
+        [Fact]
+        public void WithNoScannerSaysNoDeviceFound()
+        {
+            Finger.Lift();
+            string glass = Environment.GetEnvironmentVariable("FINGERPRINT_IMAGE");
+            Environment.SetEnvironmentVariable("FINGERPRINT_IMAGE", null);
+            try
+            {
+                Form form = Open(false);
+                Assert.Equal("No device found.", UI.Get<Label>(form, "lblDevice").Text);
+                form.Close();
+            }
+            finally { Environment.SetEnvironmentVariable("FINGERPRINT_IMAGE", glass); }
+        }
+
+        [Fact]
+        public void RefusesAFaintPrintAndTakesTheNextPlacement()
+        {
+            using (MessageBoxes boxes = new MessageBoxes())
+            {
+                Form form = Open(false);
+                Select(form, "lstlearners", "101", 4);
+                UI.Get<RadioButton>(form, "rbRightThumb").Checked = true;
+                Finger.Place(5, 60);
+                Thread placing = new Thread(() => { Thread.Sleep(1500); Finger.Place(5); });
+                placing.Start();
+                UI.Call(form, "btnCapture_LinkClicked", null, null);
+                placing.Join();
+                Assert.Equal(Template(5), gm.GetFingersEnrolled(101, PersonType.Learner).Rows[0]["vsFPData"]);
                 form.Close();
             }
         }

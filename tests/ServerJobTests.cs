@@ -133,10 +133,13 @@ namespace DalveLor.Tests
             Assert.Equal("Ready to upload fingerprints: 0", UI.Get<Label>(reopened, "lblReadyToUpload").Text);
             Assert.All(gm.GetFingersEnrolled(101, PersonType.Learner).Rows.Cast<DataRow>(), r => Assert.Equal(true, r["bUploaded"]));
             RestClient client = new RestClient { EndPoint = Program.restAPIUrl + "learners/101/fingerPrintData" };
-            DataTable kept = Newtonsoft.Json.JsonConvert.DeserializeObject<DataTable>(client.MakeRequest());
-            Assert.Equal(new[] { "TEMPLATE-101-1", "TEMPLATE-101-2" }, kept.Rows.Cast<DataRow>().Select(r => r["fpData"]));
-            Assert.Equal(kept.Rows[0]["learnerFingerId"].ToString(),
+            DataRow[] kept = Newtonsoft.Json.JsonConvert.DeserializeObject<DataTable>(client.MakeRequest()).Select("", "fingerId");
+            Assert.Equal("TEMPLATE-101-1", kept[0]["fpData"]);
+            Assert.Equal(kept[0]["learnerFingerId"].ToString(),
                 TestDb.Query("SELECT lSolarLearnerFingerId FROM eflearnerfingerdtls WHERE fklLearnerId = 101 AND fklFingerId = 1").Rows[0][0].ToString());
+            // Finger 2 was used for attendance on the server: the server keeps its template, and so does the local store.
+            Assert.NotEqual("TEMPLATE-101-2", kept[1]["fpData"]);
+            Assert.Equal(kept[1]["fpData"], gm.GetFingersEnrolled(101, PersonType.Learner).Rows[1]["vsFPData"]);
 
             UI.Get<RadioButton>(form, "rbEmployee").Checked = true;
             UI.Click(form, "btnUpload_Click");

@@ -49,10 +49,19 @@ namespace DalveLor.Tests
             new GetMaster().InsertUpdateBatchWithShiftDetails(batches);
         }
 
-        /// <summary>A registered center with its courses, learners 101 and 102 of batch 11 (selected), and employee 501.</summary>
+        /// <summary>The scanner driver file in the program's folder, as its download leaves it; returns its path.</summary>
+        public static string Driver()
+        {
+            string driver = Path.Combine(Application.StartupPath, "NBioBSP" + IntPtr.Size * 8 + ".dll");
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "server", "files", Path.GetFileName(driver)), driver, true);
+            return driver;
+        }
+
+        /// <summary>A registered center with its courses, learners 101 and 102 of batch 11 (selected), employee 501, and the scanner driver.</summary>
         public static void Center()
         {
             Fresh();
+            Driver();
             Register();
             Courses();
             AddLearners(11, 101, 102);

@@ -20,6 +20,9 @@ namespace DalveLor.Scanners
 
         static string ImagePath { get { return Environment.GetEnvironmentVariable("FINGERPRINT_IMAGE"); } }
 
+        /// <summary>A scanner is attached while FINGERPRINT_IMAGE names its glass.</summary>
+        public static bool Connected { get { return !string.IsNullOrEmpty(ImagePath); } }
+
         public static bool IsPresent
         {
             get

@@ -9,11 +9,11 @@ namespace MFS100Sample
 {
     public static class NativeMethods
     {
-        const int NotInitialized = -1, NoTemplate = -2;
+        const int NotInitialized = -1, NoTemplate = -2, NoDevice = -3;
         const string Serial = "MFS0001";
         static bool initialized, scanning;
 
-        public static int MFS100DeviceConnected() { return 0; }
+        public static int MFS100DeviceConnected() { return FingerGlass.Connected ? 0 : NoDevice; }
 
         public static int MFS100Init(IntPtr serial)
         {
@@ -78,6 +78,7 @@ namespace MFS100Sample
                 case 0: return "Success";
                 case NotInitialized: return "Device not initialized or not capturing";
                 case NoTemplate: return "Invalid template or no finger";
+                case NoDevice: return "No device connected";
                 default: return "Unknown error " + code;
             }
         }

@@ -1,7 +1,10 @@
 // Stand-in for NITGEN's NBioBSP scanner SDK: a plain device stand-in over FingerGlass, with only
-// the types and calls the program makes. A capture waits for a placed finger; templates are the
-// format FingerGlass makes, exported and imported as they are.
+// the types and calls the program makes. It loads only when its native driver file, the one
+// FrmDownloadFile saves for this process's pointer size, is in the program's folder. A capture
+// waits for a placed finger of the enrolment image quality set through SetInitInfo; templates are
+// the format FingerGlass makes, exported and imported as they are.
 using System;
+using System.IO;
 using System.Threading;
 using DalveLor.Scanners;
 
@@ -10,6 +13,14 @@ namespace NITGEN.SDK.NBioBSP
     public class NBioAPI : IDisposable
     {
         static bool opened;
+        uint enrollImageQuality = 50;
+
+        public NBioAPI()
+        {
+            string driver = "NBioBSP" + IntPtr.Size * 8 + ".dll";
+            if (!File.Exists(Path.Combine(System.Windows.Forms.Application.StartupPath, driver)))
+                throw new DllNotFoundException("Unable to load DLL '" + driver + "'.");
+        }
 
         public class Error
         {
@@ -47,7 +58,7 @@ namespace NITGEN.SDK.NBioBSP
 
             public class INIT_INFO_0
             {
-                public uint EnrollImageQuality = 50;
+                public uint EnrollImageQuality;
             }
 
             public struct DEVICE_INFO_EX
@@ -158,17 +169,22 @@ namespace NITGEN.SDK.NBioBSP
 
         public uint GetInitInfo(out Type.INIT_INFO_0 info)
         {
-            info = new Type.INIT_INFO_0();
+            info = new Type.INIT_INFO_0 { EnrollImageQuality = enrollImageQuality };
             return Error.NONE;
         }
 
-        public uint SetInitInfo(Type.INIT_INFO_0 info) { return Error.NONE; }
+        public uint SetInitInfo(Type.INIT_INFO_0 info)
+        {
+            enrollImageQuality = info.EnrollImageQuality;
+            return Error.NONE;
+        }
 
         public uint EnumerateDevice(out uint count, out short[] ids, out Type.DEVICE_INFO_EX[] infos)
         {
-            count = 1;
-            ids = new short[] { 1 };
-            infos = new[] { new Type.DEVICE_INFO_EX { NameID = 1, Instance = 0, Name = "Fingerprint scanner (stand-in)" } };
+            bool connected = FingerGlass.Connected;
+            count = connected ? 1u : 0u;
+            ids = connected ? new short[] { 1 } : new short[0];
+            infos = connected ? new[] { new Type.DEVICE_INFO_EX { NameID = 1, Instance = 0, Name = "Fingerprint scanner (stand-in)" } } : new Type.DEVICE_INFO_EX[0];
             return Error.NONE;
         }
 
@@ -196,14 +212,14 @@ namespace NITGEN.SDK.NBioBSP
             return Capture(Type.FIR_PURPOSE.VERIFY, out fir, timeout, null, option);
         }
 
-        /// <summary>Waits up to timeout ms for a placed finger and takes it; an audit FIR also gets its image.</summary>
+        /// <summary>Waits up to timeout ms for a placed finger of the enrolment image quality and takes it; an audit FIR also gets its image.</summary>
         public uint Capture(Type.FIR_PURPOSE purpose, out Type.HFIR fir, int timeout, Type.HFIR audit, Type.WINDOW_OPTION option)
         {
             fir = null;
             if (!opened) return Error.DEVICE_NOT_OPENED;
             DateTime end = DateTime.Now.AddMilliseconds(timeout);
             byte[] frame;
-            while (FingerGlass.Quality(frame = FingerGlass.Frame()) == 0)
+            while (FingerGlass.Quality(frame = FingerGlass.Frame()) < Math.Max(1, enrollImageQuality))
             {
                 if (DateTime.Now >= end) return Error.CAPTURE_TIMEOUT;
                 Thread.Sleep(50);

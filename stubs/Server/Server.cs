@@ -119,7 +119,10 @@ namespace DalveLor.Stubs
             return rows.Cast<JObject>().Where(r => field == null || value == null || (string)r[field] == value);
         }
 
-        /// <summary>Keeps each uploaded template, giving each person, finger and role one stable learnerFingerId.</summary>
+        /// <summary>
+        /// Keeps each uploaded template, giving each person, finger and role one stable learnerFingerId. A learner's
+        /// finger already used for attendance keeps the server's template, which the reply hands back with forceDownload 1.
+        /// </summary>
         JArray Upload(JArray uploaded, string role)
         {
             JArray fingerprints = (JArray)(data["fingerprints"] ?? (data["fingerprints"] = new JArray()));
@@ -129,20 +132,24 @@ namespace DalveLor.Stubs
             {
                 JObject kept = fingerprints.Cast<JObject>().FirstOrDefault(f => (string)f["personRole"] == role
                     && (string)f["learnerId"] == (string)item["learnerId"] && (string)f["fingerId"] == (string)item["fingerId"]);
+                bool forced = kept != null && role == "Learner" && (int)kept["usedForAttendance"] == 1;
                 if (kept == null)
                 {
                     int next = fingerprints.Select(f => (int)f["learnerFingerId"]).DefaultIfEmpty(0).Max() + 1;
                     kept = new JObject { { "learnerId", item["learnerId"] }, { "fingerId", item["fingerId"] }, { "personRole", role }, { "learnerFingerId", next } };
                     fingerprints.Add(kept);
                 }
-                kept["fpData"] = item["fpData"];
-                kept["captureDate"] = item["captureDate"];
-                kept["usedForAttendance"] = item["usedForAttendance"];
-                kept["uploaded"] = 1;
-                kept["uploadDate"] = now;
-                kept["fpImage"] = item["fpImage"];
-                reply.Add(new JObject { { "forceDownload", 0 }, { "uploaded", 1 }, { "learnerId", kept["learnerId"] }, { "fingerId", kept["fingerId"] },
-                    { "learnerFingerId", kept["learnerFingerId"] }, { "uploadDate", now }, { "fpData", kept["fpData"] } });
+                if (!forced)
+                {
+                    kept["fpData"] = item["fpData"];
+                    kept["captureDate"] = item["captureDate"];
+                    kept["usedForAttendance"] = item["usedForAttendance"];
+                    kept["uploaded"] = 1;
+                    kept["uploadDate"] = now;
+                    kept["fpImage"] = item["fpImage"];
+                }
+                reply.Add(new JObject { { "forceDownload", forced ? 1 : 0 }, { "uploaded", 1 }, { "learnerId", kept["learnerId"] }, { "fingerId", kept["fingerId"] },
+                    { "learnerFingerId", kept["learnerFingerId"] }, { "uploadDate", kept["uploadDate"] }, { "fpData", kept["fpData"] } });
             }
             return reply;
         }

@@ -134,7 +134,7 @@ namespace DalveLor.Tests
         }
 
         [Fact]
-        public void WithNoScannerSaysNoDeviceFound()
+        public void WithNoScannerSaysSoAndTheMfs100FormCloses()
         {
             Finger.Lift();
             string glass = Environment.GetEnvironmentVariable("FINGERPRINT_IMAGE");
@@ -144,6 +144,12 @@ namespace DalveLor.Tests
                 Form form = Open(false);
                 Assert.Equal("No device found.", UI.Get<Label>(form, "lblDevice").Text);
                 form.Close();
+                using (MessageBoxes boxes = new MessageBoxes())
+                {
+                    form = Open(true);
+                    Assert.StartsWith("An error occurred while initializing fingerprint scanner.", Assert.Single(boxes.Texts));
+                    Assert.True(UI.WaitFor(() => form.IsDisposed));
+                }
             }
             finally { Environment.SetEnvironmentVariable("FINGERPRINT_IMAGE", glass); }
         }

@@ -17,6 +17,7 @@ namespace MFS100Sample
 
         public static int MFS100Init(IntPtr serial)
         {
+            if (!FingerGlass.Connected) return NoDevice;
             Marshal.Copy(System.Text.Encoding.ASCII.GetBytes(Serial), 0, serial, 7);
             initialized = true;
             return 0;

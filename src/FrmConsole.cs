@@ -854,7 +854,9 @@ namespace DalveLor
                 if (backgroundWorker.CancellationPending)
                 {
                     // Cancellation is seen only between identifications. A running IdentifyUser,
-                    // including its 30 s capture, finishes first.
+                    // including its 30 s capture, finishes first. The device is released.
+                    nbioAPI.CloseDevice(NBioAPI.Type.DEVICE_ID.AUTO);
+                    nbioAPI.Dispose();
                     e.Cancel = true;
                     return;
                 }
@@ -863,8 +865,9 @@ namespace DalveLor
                 if (capturedFinger)
                 {
                     // The finger detected here only triggers IdentifyUser, which opens the device
-                    // again and captures its own sample.
-                    IdentifyUser();
+                    // again and captures its own sample. It runs on the UI thread, which owns the
+                    // controls it writes.
+                    Invoke((MethodInvoker)IdentifyUser);
                     capturedFinger = false;
                 }
             }
@@ -1266,6 +1269,7 @@ namespace DalveLor
                     {
                         MessageBox.Show("Please set your system DateTime correctly.", Program.Title);
                         this.Close();
+                        return;
                     }
                     else if (systemHour == currentHour)
                     {
@@ -1283,11 +1287,13 @@ namespace DalveLor
                 {
                     MessageBox.Show(restApi.statusMessage, Program.Title);
                     this.Close();
+                    return;
                 }
                 else
                 {
                     MessageBox.Show("Sorry, Encountered technical connectivity issue with server while fetching datetime. Please wait for some time and try once again with proper internet connection. \n If problem persists, please raise support ticket to communicate your problem to technical team for further action.", Program.Title);
                     this.Close();
+                    return;
                 }
             }
             catch (Exception ex)
@@ -1295,6 +1301,7 @@ namespace DalveLor
                 Cursor = Cursors.Default;
                 MessageBox.Show("Problem in fetching server datetime." + ex.Message, Program.Title, MessageBoxButtons.OK, MessageBoxIcon.Information);
                 Close();
+                return;
             }
 
             // The timer and the scanner worker start only here, after the clock check. Scan stamps
@@ -1308,9 +1315,8 @@ namespace DalveLor
         /// </summary>
         private void IdentifyUser()
         {
-            // Serialises identification between the worker thread and any UI-thread caller such as
-            // btnVerify_Click. On the worker thread this method writes to controls directly, which
-            // works only because cross-thread checks are switched off in the constructor.
+            // Serialises identification between the worker's calls and any other caller such as
+            // btnVerify_Click. Both run it on the UI thread, which owns the controls it writes.
             lock (this)
             {
                 btnRefreshDevice.Enabled = false;
@@ -1872,10 +1878,9 @@ namespace DalveLor
                 saveFileDialog.Title = "Save Attendance Download Log";
                 DialogResult result = saveFileDialog.ShowDialog();
 
-                // AppendAllText adds to an existing file rather than replacing it, even after the
-                // overwrite prompt.
+                // The overwrite was confirmed: the log replaces the file's old contents.
                 if (result == DialogResult.OK && saveFileDialog.FileName != "")
-                    File.AppendAllText(saveFileDialog.FileName, txtLog.Text.Trim());
+                    File.WriteAllText(saveFileDialog.FileName, txtLog.Text.Trim());
             }
             catch (Exception ex)
             {

@@ -1181,6 +1181,7 @@ namespace DalveLor
                     {
                         MessageBox.Show("Please set your system DateTime correctly.", Program.Title);
                         this.Close();
+                        return;
                     }
                     else if (_serTimeHH == _curTimeHH)
                     {
@@ -1194,11 +1195,13 @@ namespace DalveLor
                 {
                     MessageBox.Show(restClient.statusMessage, Program.Title);
                     this.Close();
+                    return;
                 }
                 else
                 {
                     MessageBox.Show("Sorry, Encountered technical connectivity issue with server while fetching datetime. Please wait for some time and try once again with proper internet connection. \n If problem persists, please raise support ticket to communicate your problem to technical team for further action.", Program.Title);
                     this.Close();
+                    return;
                 }
             }
 
@@ -1207,8 +1210,9 @@ namespace DalveLor
                 this.Cursor = Cursors.Default;
                 MessageBox.Show("Problem in fetching server datetime." + ex.Message, Program.Title, MessageBoxButtons.OK, MessageBoxIcon.Information);
                 this.Close();
+                return;
             }
-            // Runs after the sync block whatever its outcome. It starts the clock display.
+            // Runs only when the clock check kept the form open. It starts the clock display.
             timer1.Enabled = true;
             chkAutoVerify.Focus();
         }
@@ -1599,6 +1603,7 @@ namespace DalveLor
                                         DisplayErrorMessage("An error occurred while processing fingerprint data [10351].\n\n" + MFS100Sample.NativeMethods.GetErrorMsg(iError));
                                     else
                                         MatchFingerprint(probeTemplate);
+                                    Marshal.FreeHGlobal(probeTemplate);
 
                                     this.Update();
                                     // Holds the loop 1.5 s after a match attempt before the next
@@ -1962,7 +1967,7 @@ namespace DalveLor
                     dlg.Title = "Save Attendance Download Log";
                     DialogResult res = dlg.ShowDialog();
                     if (res == DialogResult.OK && dlg.FileName != "")
-                        System.IO.File.AppendAllText(dlg.FileName, txtLog.Text.Trim());
+                        System.IO.File.WriteAllText(dlg.FileName, txtLog.Text.Trim());
                 }
                 catch (Exception ex)
                 {
@@ -1991,6 +1996,7 @@ namespace DalveLor
             }
             else
             {
+                Marshal.FreeHGlobal(ISOTemplate);
                 ISOTemplate = IntPtr.Zero;
                 returnCode = ret;
                 isoFir = "";

@@ -495,6 +495,8 @@ namespace DalveLor
                 DialogResult dlgResult = ofdLogFile.ShowDialog();
                 if (dlgResult == DialogResult.OK && ofdLogFile.FileName != "")
                 {
+                    // The overwrite was confirmed: the log replaces the file's old contents.
+                    File.WriteAllText(ofdLogFile.FileName, "");
                     foreach (ListViewItem item in LogList.Items)
                     {
                         File.AppendAllText(ofdLogFile.FileName, item.Text + Environment.NewLine);
@@ -688,7 +690,9 @@ namespace DalveLor
                     }
                     finally
                     {
-                        prgDownload.Value += 1;
+                        // The bar's maximum is the last saved person's row count, so the step
+                        // stops there.
+                        prgDownload.Value = Math.Min(prgDownload.Value + 1, prgDownload.Maximum);
                     }
                 }
             }
@@ -762,7 +766,9 @@ namespace DalveLor
                     }
                     finally
                     {
-                        prgDownload.Value += 1;
+                        // The bar's maximum is the last saved person's row count, so the step
+                        // stops there.
+                        prgDownload.Value = Math.Min(prgDownload.Value + 1, prgDownload.Maximum);
                     }
                 }
             }

@@ -36,6 +36,8 @@ namespace DalveLor
             string file = Path.Combine(Application.StartupPath, Path.GetFileName(new Uri(url).LocalPath));
             WebClient client = new WebClient();
             client.DownloadProgressChanged += (s, args) => progress.Value = args.ProgressPercentage;
+            // A failed download leaves no part of a driver file behind.
+            client.DownloadFileCompleted += (s, args) => { if (args.Error != null) File.Delete(file); };
             client.DownloadFileCompleted += Client_DownloadFileCompleted;
             client.DownloadFileAsync(new Uri(url), file);
         }

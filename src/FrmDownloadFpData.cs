@@ -351,15 +351,10 @@ namespace DalveLor
                     response = rc.MakeRequest();
                     if (rc.statusCode != 200)
                     {
-                        if (rc.statusCode == 404)
-                        {
-                            AddMessage(rc.statusMessage, Color.Red);
-                            // break leaves the foreach, so a 404 ends the run and no later checked
-                            // employee is requested. The finally still advances the bar once for
-                            // this one.
-                            break;
-                        }
-                            
+                        AddMessage(rc.statusMessage, Color.Red);
+                        // As for learners, the run goes on with the next checked employee. The
+                        // finally still advances the bar once for this one.
+                        continue;
                     }
 
                     DataTable dt = Newtonsoft.Json.JsonConvert.DeserializeObject<DataTable>(response);

@@ -901,12 +901,22 @@ namespace DalveLor
                     int ptrSize = IntPtr.Size;
                     FrmDownloadFile frmDwnFile = new FrmDownloadFile(ptrSize);
                     frmDwnFile.ShowDialog();
-                    m_NBioAPI = new NBioAPI();
-                    m_Export = new NBioAPI.Export(m_NBioAPI);
+                    try
+                    {
+                        m_NBioAPI = new NBioAPI();
+                        m_Export = new NBioAPI.Export(m_NBioAPI);
 
-                    m_WinOption = new NBioAPI.Type.WINDOW_OPTION();
-                    m_WinOption.Option2 = new NBioAPI.Type.WINDOW_OPTION_2();
-                    isDriversInstalled = true;
+                        m_WinOption = new NBioAPI.Type.WINDOW_OPTION();
+                        m_WinOption.Option2 = new NBioAPI.Type.WINDOW_OPTION_2();
+                        isDriversInstalled = true;
+                    }
+                    catch (Exception ex)
+                    {
+                        // The download failed or was cancelled: Shown closes the form.
+                        MessageBox.Show("Please install fingerprint scanner drivers and then try again.\nFingerprint scanner drivers are available for downloading on SOLAR.\n\n" + ex.Message,
+                            Program.Title, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        return;
+                    }
                 }
                 else if (dresult == DialogResult.No)
                 {
@@ -1364,6 +1374,7 @@ namespace DalveLor
                     {
                         MessageBox.Show("An error occurred while processing fingerprint data [10352].\n\n" + ex.Message,
                         Program.Title, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        return;
                     }
                 }
 
@@ -1427,10 +1438,10 @@ namespace DalveLor
                     //Update list of employees
                     foreach (ListViewItem item in lstEmployee.Items)
                     {
-                        // Rows are matched on subitem 2, the same subitem
+                        // Rows are matched on subitem 4, the same subitem
                         // lstEmployee_SelectedIndexChanged parses EmployeeId from. Subitem 3 is
                         // the count shown under "# Enrolled Fingers".
-                        if (item.SubItems[2].Text.Equals(employeeFingerprint.EmployeeId.ToString()))
+                        if (item.SubItems[4].Text.Equals(employeeFingerprint.EmployeeId.ToString()))
                         {
                             item.SubItems[3].Text = employeeFingerprint.fingerprintData.Count.ToString();
                             // This is the same colour rule as ShowEmployees: one finger red, none
@@ -1612,6 +1623,7 @@ namespace DalveLor
                     {
                         MessageBox.Show("An error occurred while processing fingerprint data [10352].\n\n" + ex.Message,
                         Program.Title, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        return;
                     }
                 }
 

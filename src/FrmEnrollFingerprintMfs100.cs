@@ -132,6 +132,7 @@ namespace DalveLor
                 else
                 {
                     lblDevice.Text = "";
+                    Marshal.FreeHGlobal(str);
 
                     MessageBox.Show("An error occurred while initializing fingerprint scanner.\n\n" + NativeMethods.GetErrorMsg(RetVal), Program.Title, MessageBoxButtons.OK, MessageBoxIcon.Error);
 
@@ -320,7 +321,10 @@ namespace DalveLor
         private void FrmEnrollFingerprint_Shown(object sender, EventArgs e)
         {
             if (!isDriversInstalled)
+            {
                 Close();
+                return;
+            }
 
             // Asks again for as long as a process named LearnerAttendance exists. Answering Yes
             // without closing it simply repeats the prompt, and No closes this form.
@@ -502,6 +506,7 @@ namespace DalveLor
                     catch (Exception ex)
                     {
                         MessageBox.Show("An error occurred while processing fingerprint data [10352].\n\n" + ex.Message, Program.Title, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        return;
                     }
                 }
                 fpData.FpData = isoFir;
@@ -740,6 +745,7 @@ namespace DalveLor
                     catch (Exception ex)
                     {
                         MessageBox.Show("An error occurred while processing fingerprint data [10352].\n\n" + ex.Message, Program.Title, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        return;
                     }
                 }
                 fpData.FpData = isoFir;
@@ -946,6 +952,7 @@ namespace DalveLor
                 score = 0;
 
                 result = NativeMethods.MFS100MatchISO(probeTemplate, dbTemplate, 20, ref score);
+                Marshal.FreeHGlobal(dbTemplate);
 
                 if (result == 0)
                 {
@@ -993,10 +1000,14 @@ namespace DalveLor
                     Thread th = new Thread(ImageCallback);
                     th.IsBackground = true;
                     th.Start();
+                    return;
                 }
                 else
                     MessageBox.Show("Could not capture the fingerprint.\n\n" + NativeMethods.GetErrorMsg(res), Program.Title, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
+            // No capture thread was started: release the caller's wait with nothing captured.
+            fpCaptured = false;
+            myevent.Set();
         }
 
         /// <summary>
@@ -1287,6 +1298,7 @@ namespace DalveLor
             }
             else
             {
+                Marshal.FreeHGlobal(ISOTemplate);
                 ISOTemplate = IntPtr.Zero;
                 returnCode = res;
                 isoFir = "";

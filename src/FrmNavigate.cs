@@ -139,13 +139,20 @@ namespace DalveLor
 
         /// <summary>
         /// Courses and batches are reread from GetMaster each time the picker opens, so data synced
-        /// since load appears. Reopening also resets the combos to the first course.
+        /// since load appears. Reopening also resets the combos to the first course; the committed
+        /// course and batch stay until OK is pressed.
         /// </summary>
         private void picbxChangeCourseBatch_Click(object sender, EventArgs e)
         {
             if(isCourseAvailable == true)
             {
+                int courseId = Program.courseId, batchId = Program.batchId;
+                string courseName = Program.courseName, batchName = Program.batchName;
                 FillCourses();
+                Program.courseId = courseId;
+                Program.batchId = batchId;
+                lblSelectedCourse.Text = Program.courseName = courseName;
+                lblSelectedBatch.Text = Program.batchName = batchName;
                 this.cmbCourse.Enabled = true;
                 this.cmbBatch.Enabled = true;
                 pnlChangeCourseBatch.BringToFront();

@@ -13,9 +13,8 @@ namespace DalveLor
         public FrmSYNC()
         {
             InitializeComponent();
-            // Sync sets labels, the picture box and the Close button from a worker thread. Turning
-            // this check off stops WinForms from throwing InvalidOperationException on those
-            // accesses. The setting is static, so it applies to every control in the process.
+            // Sync shows its result through Invoke. The setting is static, so it applies to every
+            // control in the process.
             Control.CheckForIllegalCrossThreadCalls = false;
         }
         public FrmSYNC(FrmMain frmMaster)
@@ -30,7 +29,7 @@ namespace DalveLor
         /// <summary>
         /// Fetches five master lists in a fixed order (courses, batch shifts, states, districts,
         /// talukas) and passes each to GetMaster. A failed request is reported but does not stop
-        /// the ones after it. An exception skips every later step.
+        /// the ones after it, and makes the run partial. An exception skips every later step.
         /// </summary>
         private void Sync()
         {
@@ -167,6 +166,15 @@ namespace DalveLor
                     MessageBox.Show("Sorry, Encountered technical connectivity issue with server while fetching Taluka details. Please wait for some time and try once again with proper internet connection. \n If problem persists, please raise support ticket to communicate your problem to technical team for further action.", Program.Title);
                 }
 
+                // Each list that was not fetched or not stored is named in the message.
+                strMsg = (errorFlag ? "" : " Courses") + (errorFlag_batch ? "" : " Batches") + (errorFlag_state ? "" : " States")
+                    + (errorFlag_districts ? "" : " Districts") + (errorFlag_talukas ? "" : " Talukas");
+                if (strMsg != "")
+                    strMsg = "Not synchronized:" + strMsg;
+
+                // The controls belong to the UI thread, so the result is shown there.
+                Invoke((MethodInvoker)delegate
+                {
                 if (strMsg == "")
                 {
 
@@ -195,19 +203,25 @@ namespace DalveLor
                     picBxCheckingUpdate.Visible = false;
                     btnSyncClose.Enabled = true;
                 }
+                });
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                // Any exception from a request, deserialisation or local store lands here. No
-                // exception escapes the worker thread.
+                // Any exception from a request, deserialisation or local store lands here, and
+                // its message is shown. No exception escapes the worker thread, also when the
+                // form was closed meanwhile.
+                if (IsDisposed) return;
+                Invoke((MethodInvoker)delegate
+                {
                 lblMsg.Text = "Data synchronization failed";
                 lblMessage.Visible = true;
-                lblMessage.Text = strMsg;
+                lblMessage.Text = ex.Message;
                 lblMsg.ForeColor = System.Drawing.Color.Red;
                 lblMessage.Refresh();
                 picBxCheckingUpdate.Visible = false;
                 picBxCheckingUpdate.Visible = false;
                 btnSyncClose.Enabled = true;
+                });
             }
             
         }
@@ -223,8 +237,7 @@ namespace DalveLor
             picBxCheckingUpdate.Update();
             picBxCheckingUpdate.Refresh();
 
-            // Repeated here so the flag is off right before the worker thread starts, whichever
-            // constructor was used.
+            // Repeated here, whichever constructor was used.
             Control.CheckForIllegalCrossThreadCalls = false;
             // Sync runs on its own thread so this handler returns and the form can paint the
             // waiting text and image while the five blocking requests run.

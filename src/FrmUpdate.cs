@@ -443,8 +443,10 @@ namespace DalveLor
                 return false;
 
             }
-            catch
+            catch (Exception ex)
             {
+                // Not knowing the new version is not being up to date: the reason is shown.
+                errMsg = "BizClient could not check for a new version.\n" + ex.Message;
                 return false;
             }
         }
@@ -458,9 +460,9 @@ namespace DalveLor
                 HttpWebResponse webResp = (HttpWebResponse)webreq.GetResponse();
                 if (webResp.StatusCode == HttpStatusCode.OK)
                 {
-                    webResp.Close();
                     isInternetConnected = true;
                 }
+                webResp.Close();
             }
             catch (WebException ex)
             {
@@ -494,7 +496,7 @@ namespace DalveLor
         {
             try
             {
-                pbBizClientUpdate.Value = 0;
+                Invoke((MethodInvoker)delegate { pbBizClientUpdate.Value = 0; });
                 webClient = new WebClient();
                 webClient.DownloadFileCompleted += new AsyncCompletedEventHandler(Completed);
                 webClient.DownloadProgressChanged += new DownloadProgressChangedEventHandler(ProgressChanged);
@@ -538,7 +540,7 @@ namespace DalveLor
             catch (Exception ex)
             {
                 MessageBox.Show("Error!!! while updating BizClient. Please try updating BizClient later.\n\n" + ex.Message);
-                Close();
+                Invoke((MethodInvoker)Close);
             }
 
            
@@ -546,6 +548,8 @@ namespace DalveLor
 
         void ProgressChanged(object sender, DownloadProgressChangedEventArgs e)
         {
+            // WebClient raises its events on a pool thread here: the controls are set on the UI thread.
+            if (InvokeRequired) { Invoke(new DownloadProgressChangedEventHandler(ProgressChanged), sender, e); return; }
             pbBizClientUpdate.Value = e.ProgressPercentage;
             pbBizClientUpdate.Refresh();
 
@@ -563,7 +567,9 @@ namespace DalveLor
 
         void Completed(object sender, AsyncCompletedEventArgs e)
         {
-            if (filesize > 0)
+            if (InvokeRequired) { Invoke(new AsyncCompletedEventHandler(Completed), sender, e); return; }
+            // Only a whole package is installed, whether or not its size was known beforehand.
+            if (e.Error == null && !e.Cancelled)
             {
                 try
                 {
@@ -575,8 +581,10 @@ namespace DalveLor
                     this.DialogResult = DialogResult.OK;
                     btnBizClientUpdateClose.Enabled = true;
                 }
-                catch
+                catch (Exception ex)
                 {
+                    MessageBox.Show("Error!!! while updating BizClient. Please try updating BizClient later.\n\n" + ex.Message, Program.Title);
+                    btnBizClientUpdateClose.Enabled = true;
                 }
             }
             else

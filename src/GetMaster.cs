@@ -78,7 +78,11 @@ namespace DalveLor
                 OleDbCommand SqlCmd = new OleDbCommand("INSERT INTO efloginmaster (pklLoginId,vsLoginName,vsPassword,vsPartnerCode,pklCenterId,vsName,vsATCMobile,vsATCEmail) VALUES (@pklLoginId,@vsLoginName,@vsPassword,@vsPartnerCode,@pklCenterId,@vsName,@vsATCMobile,@vsATCEmail)");
                 SqlCmd.Parameters.AddWithValue("@pklLoginId", 1);
                 SqlCmd.Parameters.AddWithValue("@vsLoginName", userName);
-                SqlCmd.Parameters.AddWithValue("@vsPassword", pwd);
+                // Only a salted PBKDF2 hash of the password is kept: salt and hash, in Base64.
+                byte[] salt = new byte[16];
+                new System.Security.Cryptography.RNGCryptoServiceProvider().GetBytes(salt);
+                byte[] hash = new System.Security.Cryptography.Rfc2898DeriveBytes(pwd, salt, 10000, System.Security.Cryptography.HashAlgorithmName.SHA256).GetBytes(32);
+                SqlCmd.Parameters.AddWithValue("@vsPassword", Convert.ToBase64String(salt) + ":" + Convert.ToBase64String(hash));
                 SqlCmd.Parameters.AddWithValue("@vsPartnerCode", dtLogin.Rows[0]["centerCode"].ToString());
                 SqlCmd.Parameters.AddWithValue("@pklCenterId", Convert.ToInt32(dtLogin.Rows[0]["centerId"]));
                 SqlCmd.Parameters.AddWithValue("@vsName", dtLogin.Rows[0]["centerName"].ToString());
@@ -786,8 +790,8 @@ namespace DalveLor
 
                 OleDbDataReader LearnersInfo = SqlCmd.ExecuteReader();
 
-                LearnersInfo.Read();
-                learnerId = long.Parse(LearnersInfo["pklLearnerId"].ToString());
+                if (LearnersInfo.Read())
+                    learnerId = long.Parse(LearnersInfo["pklLearnerId"].ToString());
                 LearnersInfo.Close();
             }
             catch
@@ -1049,6 +1053,8 @@ namespace DalveLor
                 {
                     try
                     {
+                        // A failed row closes the connection, so each row opens it again.
+                        Program.OpenConnection();
                         isPresentLearner = CheckLearnerPresentInLearnerMaster(Convert.ToInt32(dr["learnerId"]));
                         isPresentLearnerCourseDtls = CheckLearnerPresentInLearnerCourseDtls(Convert.ToInt32(dr["learnerId"]), Convert.ToInt32(dr["batchId"]));
                         MsAccessTran = Program.MSAccessCon.BeginTransaction();
@@ -1083,7 +1089,7 @@ namespace DalveLor
                             }
                             catch
                             {
-                                SqlCmd.Parameters.AddWithValue("@LearningStartDate", DBNull.Value.ToString());
+                                SqlCmd.Parameters.AddWithValue("@LearningStartDate", DBNull.Value);
                             }
                             try
                             {
@@ -1091,7 +1097,7 @@ namespace DalveLor
                             }
                             catch
                             {
-                                SqlCmd.Parameters.AddWithValue("@LearningStartDate", DBNull.Value.ToString());
+                                SqlCmd.Parameters.AddWithValue("@LearningEndDate", DBNull.Value);
                             }
 
                             SqlCmd.Parameters.AddWithValue("@pklLearnerId", Convert.ToInt32(dr["learnerId"]));
@@ -1130,13 +1136,15 @@ namespace DalveLor
                     catch (Exception ex)
                     {
                         MessageBox.Show(ex.ToString());
+                        outRow++;
                         try
-                        { MsAccessTran.Rollback(); outRow++; }
+                        { MsAccessTran.Rollback(); }
                         catch { }
                         Program.CloseConnection();
                     }
                 }
             }
+            Program.CloseConnection();
             return outRow;
         }
 

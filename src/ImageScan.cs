@@ -36,9 +36,9 @@ namespace DalveLor
             diffG = 100;
             diffB = 100;
 
-            diffR = oBitmap.GetPixel(5, 5).R - oBitmap.GetPixel(75, 5).R;
-            diffG = oBitmap.GetPixel(5, 5).G - oBitmap.GetPixel(75, 5).G;
-            diffB = oBitmap.GetPixel(5, 5).B - oBitmap.GetPixel(75, 5).B;
+            diffR = Math.Abs(oBitmap.GetPixel(5, 5).R - oBitmap.GetPixel(75, 5).R);
+            diffG = Math.Abs(oBitmap.GetPixel(5, 5).G - oBitmap.GetPixel(75, 5).G);
+            diffB = Math.Abs(oBitmap.GetPixel(5, 5).B - oBitmap.GetPixel(75, 5).B);
 
             // For example, a top-left of (200,200,200) against a top-right of (190,195,180) gives
             // 10, 5 and 20, so the test passes.
@@ -83,6 +83,8 @@ namespace DalveLor
             }
 
 
+            oBitmap.Dispose();
+
             if (bTopresult2 == true && bAnotherresult2 == true && bYatbottom == true)
             {
                 return true;
@@ -108,9 +110,9 @@ namespace DalveLor
             diffG = 100;
             diffB = 100;
 
-            diffR = oBitmap.GetPixel(5, 5).R - oBitmap.GetPixel(75, 5).R;
-            diffG = oBitmap.GetPixel(5, 5).G - oBitmap.GetPixel(75, 5).G;
-            diffB = oBitmap.GetPixel(5, 5).B - oBitmap.GetPixel(75, 5).B;
+            diffR = Math.Abs(oBitmap.GetPixel(5, 5).R - oBitmap.GetPixel(75, 5).R);
+            diffG = Math.Abs(oBitmap.GetPixel(5, 5).G - oBitmap.GetPixel(75, 5).G);
+            diffB = Math.Abs(oBitmap.GetPixel(5, 5).B - oBitmap.GetPixel(75, 5).B);
 
             if (diffR < 35 && diffG < 35 && diffB < 35)
             {
@@ -121,9 +123,9 @@ namespace DalveLor
                 blUp = false;
             }
 
-            diffR = oBitmap.GetPixel(5, 30).R - oBitmap.GetPixel(75, 33).R;
-            diffG = oBitmap.GetPixel(5, 30).G - oBitmap.GetPixel(75, 33).G;
-            diffB = oBitmap.GetPixel(5, 30).B - oBitmap.GetPixel(75, 33).B;
+            diffR = Math.Abs(oBitmap.GetPixel(5, 30).R - oBitmap.GetPixel(75, 33).R);
+            diffG = Math.Abs(oBitmap.GetPixel(5, 30).G - oBitmap.GetPixel(75, 33).G);
+            diffB = Math.Abs(oBitmap.GetPixel(5, 30).B - oBitmap.GetPixel(75, 33).B);
 
             if (diffR < 35 && diffG < 35 && diffB < 35)
             {
@@ -134,9 +136,9 @@ namespace DalveLor
                 blDown = false;
             }
 
-            diffR = oBitmap.GetPixel(5, 5).R - oBitmap.GetPixel(75, 30).R;
-            diffG = oBitmap.GetPixel(5, 5).G - oBitmap.GetPixel(75, 30).G;
-            diffB = oBitmap.GetPixel(5, 5).B - oBitmap.GetPixel(75, 30).B;
+            diffR = Math.Abs(oBitmap.GetPixel(5, 5).R - oBitmap.GetPixel(75, 30).R);
+            diffG = Math.Abs(oBitmap.GetPixel(5, 5).G - oBitmap.GetPixel(75, 30).G);
+            diffB = Math.Abs(oBitmap.GetPixel(5, 5).B - oBitmap.GetPixel(75, 30).B);
 
             if (diffR < 35 && diffG < 35 && diffB < 35)
             {
@@ -147,9 +149,9 @@ namespace DalveLor
                 blRight = false;
             }
 
-            diffR = oBitmap.GetPixel(5, 30).R - oBitmap.GetPixel(75, 5).R;
-            diffG = oBitmap.GetPixel(5, 30).G - oBitmap.GetPixel(75, 5).G;
-            diffB = oBitmap.GetPixel(5, 30).B - oBitmap.GetPixel(75, 5).B;
+            diffR = Math.Abs(oBitmap.GetPixel(5, 30).R - oBitmap.GetPixel(75, 5).R);
+            diffG = Math.Abs(oBitmap.GetPixel(5, 30).G - oBitmap.GetPixel(75, 5).G);
+            diffB = Math.Abs(oBitmap.GetPixel(5, 30).B - oBitmap.GetPixel(75, 5).B);
 
             if (diffR < 35 && diffG < 35 && diffB < 35)
             {
@@ -160,9 +162,9 @@ namespace DalveLor
                 blLeft = false;
             }
 
-            diffR = oBitmap.GetPixel(5, 30).R - oBitmap.GetPixel(5, 5).R;
-            diffG = oBitmap.GetPixel(5, 30).G - oBitmap.GetPixel(5, 5).G;
-            diffB = oBitmap.GetPixel(5, 30).B - oBitmap.GetPixel(5, 5).B;
+            diffR = Math.Abs(oBitmap.GetPixel(5, 30).R - oBitmap.GetPixel(5, 5).R);
+            diffG = Math.Abs(oBitmap.GetPixel(5, 30).G - oBitmap.GetPixel(5, 5).G);
+            diffB = Math.Abs(oBitmap.GetPixel(5, 30).B - oBitmap.GetPixel(5, 5).B);
 
             if (diffR < 35 && diffG < 35 && diffB < 35)
             {
@@ -173,9 +175,9 @@ namespace DalveLor
                 blUpRight = false;
             }
 
-            diffR = oBitmap.GetPixel(75, 5).R - oBitmap.GetPixel(75, 30).R;
-            diffG = oBitmap.GetPixel(75, 5).G - oBitmap.GetPixel(75, 30).G;
-            diffB = oBitmap.GetPixel(75, 5).B - oBitmap.GetPixel(75, 30).B;
+            diffR = Math.Abs(oBitmap.GetPixel(75, 5).R - oBitmap.GetPixel(75, 30).R);
+            diffG = Math.Abs(oBitmap.GetPixel(75, 5).G - oBitmap.GetPixel(75, 30).G);
+            diffB = Math.Abs(oBitmap.GetPixel(75, 5).B - oBitmap.GetPixel(75, 30).B);
 
             if (diffR < 35 && diffG < 35 && diffB < 35)
             {
@@ -185,6 +187,8 @@ namespace DalveLor
             {
                 blUpLeft = false;
             }
+
+            oBitmap.Dispose();
 
             // IsPhoto rescales picbox.Image to its own 80x107 grid, independent of the bitmap
             // sampled above.
@@ -270,7 +274,7 @@ namespace DalveLor
             {
                 for (int xOrginal = 0; xOrginal < orginalPic.Width; xOrginal++)
                 {
-                    Color ColorUp = orginalPic.GetPixel(xOrginal, 0);
+                    Color ColorUp = orginalPic.GetPixel(xOrginal, yOrginal);
                     if (ColorUp.R == ColorUp.G & ColorUp.R == ColorUp.B && ColorUp.G == ColorUp.B)
                     {
                         // A count below 250 or above 3000 returns true. The colour branch uses a
@@ -312,10 +316,10 @@ namespace DalveLor
                 (Math.Max(oBitmap.GetPixel(30, 102).B, oBitmap.GetPixel(75, 5).B) - Math.Min(oBitmap.GetPixel(30, 102).B, oBitmap.GetPixel(75, 5).B));
             float coloecontrast2forbar = (Math.Max(oBitmap.GetPixel(50, 102).R, oBitmap.GetPixel(5, 5).R) - Math.Min(oBitmap.GetPixel(50, 102).R, oBitmap.GetPixel(5, 5).R)) +
                 (Math.Max(oBitmap.GetPixel(50, 102).G, oBitmap.GetPixel(5, 5).G) - Math.Min(oBitmap.GetPixel(50, 102).G, oBitmap.GetPixel(5, 5).G)) +
-                (Math.Max(oBitmap.GetPixel(50, 102).B, oBitmap.GetPixel(30, 5).B) - Math.Min(oBitmap.GetPixel(50, 102).B, oBitmap.GetPixel(30, 5).B));
+                (Math.Max(oBitmap.GetPixel(50, 102).B, oBitmap.GetPixel(5, 5).B) - Math.Min(oBitmap.GetPixel(50, 102).B, oBitmap.GetPixel(5, 5).B));
             float colorcontrast3forbar = (Math.Max(oBitmap.GetPixel(50, 102).R, oBitmap.GetPixel(30, 102).R) - Math.Min(oBitmap.GetPixel(50, 102).R, oBitmap.GetPixel(30, 102).R)) +
                 (Math.Max(oBitmap.GetPixel(50, 102).G, oBitmap.GetPixel(30, 102).G) - Math.Min(oBitmap.GetPixel(50, 102).G, oBitmap.GetPixel(30, 102).G)) +
-                (Math.Max(oBitmap.GetPixel(50, 102).B, oBitmap.GetPixel(5, 5).B) - Math.Min(oBitmap.GetPixel(50, 102).B, oBitmap.GetPixel(5, 5).B));
+                (Math.Max(oBitmap.GetPixel(50, 102).B, oBitmap.GetPixel(30, 102).B) - Math.Min(oBitmap.GetPixel(50, 102).B, oBitmap.GetPixel(30, 102).B));
 
             Color colorForegnd = oBitmap.GetPixel(40, 10); ;
             float colorcontrast1 = (Math.Max(oBitmap.GetPixel(40, 102).R, oBitmap.GetPixel(75, 5).R) - Math.Min(oBitmap.GetPixel(40, 102).R, oBitmap.GetPixel(75, 5).R)) +
@@ -604,7 +608,7 @@ namespace DalveLor
             {
                 for (int j = 0; j < orginalPic.Width; j++)
                 {
-                    ColorUp = orginalPic.GetPixel(j, 0);
+                    ColorUp = orginalPic.GetPixel(j, i);
                     // A pixel counts as grey only when R, G and B are exactly equal. A single unit
                     // of difference makes it a colour pixel.
                     if (ColorUp.R == ColorUp.G & ColorUp.R == ColorUp.B && ColorUp.G == ColorUp.B)
@@ -760,7 +764,7 @@ namespace DalveLor
             {
                 for (int j = 0; j < myBitmap.Width; j++)
                 {
-                    ColorUp = myBitmap.GetPixel(j, 0);
+                    ColorUp = myBitmap.GetPixel(j, i);
                     if (ColorUp.R == ColorUp.G & ColorUp.R == ColorUp.B && ColorUp.G == ColorUp.B)
                     {
                         blackandwhitecounter++;
@@ -879,7 +883,7 @@ namespace DalveLor
         {
             bool returnVal;
             Bitmap bmPhoto = (Bitmap)img;
-            if (bmPhoto.Width != w && bmPhoto.Height != h)
+            if (bmPhoto.Width != w || bmPhoto.Height != h)
                 returnVal = false;
             else
                 returnVal = true;

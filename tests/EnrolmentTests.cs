@@ -116,6 +116,13 @@ namespace DalveLor.Tests
         {
             string driver = TestDb.Driver();
             File.Delete(driver);
+            using (MessageBoxes boxes = new MessageBoxes())
+            {
+                // With no server the download fails: the form says so and closes.
+                Form failed = Open(false);
+                Assert.Contains(boxes.Texts, t => t.StartsWith("The driver file could not be downloaded"));
+                Assert.True(UI.WaitFor(() => failed.IsDisposed));
+            }
             DalveLor.Stubs.Server server = TestDb.StartServer(TestDb.ServerData);
             try
             {
@@ -152,6 +159,29 @@ namespace DalveLor.Tests
                 }
             }
             finally { Environment.SetEnvironmentVariable("FINGERPRINT_IMAGE", glass); }
+        }
+
+        [Fact]
+        public void CaptureAfterAFailedDeviceRefreshReturns()
+        {
+            using (MessageBoxes boxes = new MessageBoxes())
+            {
+                Form form = Open(true);
+                string glass = Environment.GetEnvironmentVariable("FINGERPRINT_IMAGE");
+                Environment.SetEnvironmentVariable("FINGERPRINT_IMAGE", null);
+                UI.Click(form, "btnRefreshDevice_Click");
+                Environment.SetEnvironmentVariable("FINGERPRINT_IMAGE", glass);
+                Select(form, "lstlearners", "101", 4);
+                // Releases a capture that would wait for ever, and tells.
+                AutoResetEvent captured = UI.Get<AutoResetEvent>(form, "myevent");
+                bool stuck = false;
+                System.Threading.Timer watchdog = new System.Threading.Timer(_ => { stuck = true; captured.Set(); }, null, 10000, Timeout.Infinite);
+                Capture(form, "rbRightThumb", 1);
+                watchdog.Dispose();
+                Assert.False(stuck);
+                Assert.Empty(gm.GetFingersEnrolled(101, PersonType.Learner).Rows);
+                form.Close();
+            }
         }
 
         [Fact]

@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Drawing;
 using System.IO;
+using System.Windows.Forms;
 using DalveLor;
 using Xunit;
 
@@ -27,6 +28,23 @@ namespace DalveLor.Tests
             DataRow row = gm.GetLoginMaster().Rows[0];
             Assert.Equal(7, row["pklCenterId"]);
             Assert.Equal("Center Seven", row["vsName"]);
+            // Only a salted hash of the password is kept.
+            Assert.DoesNotContain("secret", row["vsPassword"].ToString());
+            Assert.Equal(2, row["vsPassword"].ToString().Split(':').Length);
+        }
+
+        [Fact]
+        public void ALearnerRowThatFailsDoesNotStopTheRowsAfterIt()
+        {
+            DataTable dt = new DataTable();
+            foreach (string c in new[] { "learnerId", "batchId", "centerId", "learnerUUID", "fName", "mName", "lname", "certName", "gender", "mobile1", "dob", "learningStartDate", "learningEndDate" })
+                dt.Columns.Add(c);
+            dt.Rows.Add(101, 11, 7, "L101", "A", "", "B", "Bad Date", "Male", "9", "not a date", "2026-12-01", "2027-02-28");
+            dt.Rows.Add(102, 11, 7, "L102", "C", "", "D", "Good Row", "Male", "9", "2000-01-01", "2026-12-01", "2027-02-28");
+            System.Windows.Forms.ProgressBar bar = new System.Windows.Forms.ProgressBar();
+            using (MessageBoxes boxes = new MessageBoxes())
+                Assert.Equal(1, gm.UpdateInsertLearnerData(dt, ref bar, 11));
+            Assert.Equal(102, gm.getLearnerIdFromSolarLearnerId("102"));
         }
 
         [Fact]
@@ -98,6 +116,37 @@ namespace DalveLor.Tests
             Assert.Equal("F-101", formNo);
             Assert.False(scan.checkDuplicate(dir, "11", new Bitmap(40, 50), out formNo));
             Assert.Equal("", formNo);
+        }
+
+        /// <summary>An 80 x 107 white picture with the given rectangles filled.</summary>
+        static PictureBox Picture(params object[] fills)
+        {
+            Bitmap image = new Bitmap(80, 107);
+            using (Graphics g = Graphics.FromImage(image))
+            {
+                g.Clear(Color.White);
+                for (int i = 0; i < fills.Length; i += 2) using (Brush b = new SolidBrush((Color)fills[i])) g.FillRectangle(b, (Rectangle)fills[i + 1]);
+            }
+            return new PictureBox { Image = image };
+        }
+
+        [Fact]
+        public void ImageChecksReadTheWholePictureAndDifferencesEitherWay()
+        {
+            ImageScan scan = new ImageScan();
+            // A grey top row over a coloured body is neither black and white nor a plain overlay.
+            PictureBox body = Picture(Color.FromArgb(220, 150, 150), new Rectangle(0, 1, 80, 106));
+            Assert.False(scan.isBlackAndWhite((Bitmap)body.Image));
+            Assert.Equal(ImageScan.CheckOverlay.coRed, scan.checkOverlay(ref body));
+            // A dark top-left corner is as far from the top-right one as a light one would be.
+            PictureBox corner = Picture(Color.Black, new Rectangle(0, 0, 20, 20), Color.Gray, new Rectangle(30, 95, 20, 12));
+            Assert.False(scan.IsPhoto(ref corner));
+            PictureBox darkLeft = Picture(Color.Black, new Rectangle(0, 0, 20, 107));
+            Assert.False(scan.isSign(ref darkLeft));
+            // A bar along the bottom, light in its centre: the contrast is read on the same points in every channel.
+            PictureBox bar = Picture(Color.FromArgb(100, 100, 100), new Rectangle(0, 90, 38, 17), Color.FromArgb(100, 100, 100), new Rectangle(43, 90, 37, 17));
+            Assert.True(scan.checkColorContrast(ref bar));
+            Assert.False(scan.checkDimention(new Bitmap(100, 107), 80, 107));
         }
 
         [Fact]

@@ -36,7 +36,10 @@ namespace DalveLor.Tests
         [Fact]
         public void SyncStoresCoursesBatchesWithShiftsAndPlaces()
         {
-            UI.Call(new FrmSYNC(null), "Sync");
+            FrmSYNC form = new FrmSYNC(null);
+            Assert.NotEqual(IntPtr.Zero, form.Handle);
+            UI.Call(form, "Sync");
+            Assert.Equal("Data synchronization successfully completed", UI.Get<Label>(form, "lblMsg").Text);
 
             Assert.Equal(new[] { "Basic Computing", "Accounting" }, gm.GetCourseMaster().Rows.Cast<DataRow>().Select(r => r["vsCourseName"]));
             DataTable batches = gm.GetBatchMaster(1);
@@ -44,6 +47,12 @@ namespace DalveLor.Tests
             Assert.Equal("16:00:00", batches.Rows[1]["shiftStartTime"]);
             Assert.Equal(new DateTime(2026, 12, 1), batches.Rows[0]["dtStartDate"]);
             Assert.Equal(2, TestDb.Query("SELECT * FROM efTalukaMaster").Rows.Count);
+
+            // The server has no courses or batches for center 9: the run is partial, and says what is missing.
+            Program.centerId = 9;
+            using (MessageBoxes boxes = new MessageBoxes()) UI.Call(form, "Sync");
+            Assert.Equal("Data synchronization partially done", UI.Get<Label>(form, "lblMsg").Text);
+            Assert.Equal("Not synchronized: Courses Batches", UI.Get<Label>(form, "lblMessage").Text);
         }
 
         [Fact]
@@ -66,7 +75,7 @@ namespace DalveLor.Tests
         public void FingerprintDownloadStoresTheSelectedPeoplesTemplates()
         {
             TestDb.AddLearners(11, 101, 102);
-            TestDb.AddEmployees(501);
+            TestDb.AddEmployees(500, 501);
             FrmDownloadFpData form = new FrmDownloadFpData(null);
             UI.Click(form, "FrmDownloadFpData_Load");
             ListView learners = UI.Get<ListView>(form, "lstlearners");
@@ -87,14 +96,15 @@ namespace DalveLor.Tests
             UI.Get<RadioButton>(form, "rbEmployee").Checked = true;
             foreach (ListViewItem item in UI.Get<ListView>(form, "lstEmployees").Items) item.Checked = true;
             UI.Click(form, "btnDownLoad_Click");
+            // The server has none for employee 500 (404): the run goes on with employee 501.
             Assert.Equal(2, gm.GetFingersEnrolled(501, PersonType.Employee).Rows.Count);
         }
 
         [Fact]
         public void AttendanceDownloadStoresTheSelectedPeoplesAttendance()
         {
-            TestDb.AddLearners(11, 101, 102);
-            TestDb.AddEmployees(501);
+            TestDb.AddLearners(11, 101, 102, 103);
+            TestDb.AddEmployees(501, 502);
             FrmDownloadAttendanceData form = new FrmDownloadAttendanceData(null);
             UI.Click(form, "FrmDownloadAttendanceData_Load");
             foreach (ListViewItem item in UI.Get<ListView>(form, "lstlearners").Items) item.Checked = item.SubItems[5].Text == "101";
@@ -103,6 +113,11 @@ namespace DalveLor.Tests
             DataTable month = gm.GetCourseBatchWiseAttedanceDetails(101, 12, 2026);
             Assert.Equal(new[] { "CheckIn", "CheckOut" }, month.Rows.Cast<DataRow>().Select(r => r["vsStatus"]));
             Assert.Empty(gm.GetCourseBatchWiseAttedanceDetails(102, 12, 2026).Rows);
+
+            // People with fewer rows, or none, after one with more: each is downloaded.
+            foreach (ListViewItem item in UI.Get<ListView>(form, "lstlearners").Items) item.Checked = true;
+            UI.Click(form, "btnDownLoad_Click");
+            Assert.Single(gm.GetCourseBatchWiseAttedanceDetails(102, 12, 2026).Rows);
 
             UI.Get<RadioButton>(form, "rbEmployee").Checked = true;
             foreach (ListViewItem item in UI.Get<ListView>(form, "lstEmployees").Items) item.Checked = true;
@@ -150,25 +165,39 @@ namespace DalveLor.Tests
         public void UpdatesSaysUpToDateOrDownloadsTheNewerPackage()
         {
             FrmUpdate form = new FrmUpdate(null);
+            Assert.NotEqual(IntPtr.Zero, form.Handle);
             Assert.False(form.CheckForBizClientNewVersion());
 
             string newer = Path.Combine(TestDb.Fresh(), "data.json");
             File.WriteAllText(newer, File.ReadAllText(DataFile).Replace("\"version\": \"1.0.0.0\"", "\"version\": \"1.0.1.0\"")
                 .Replace("\"betaCenters\": []", "\"betaCenters\": [8]"));
-            Directory.CreateDirectory(Path.Combine(Path.GetDirectoryName(newer), "files"));
+            string files = Path.Combine(Path.GetDirectoryName(newer), "files");
+            Directory.CreateDirectory(files);
             foreach (string file in Directory.GetFiles(Path.Combine(Path.GetDirectoryName(DataFile), "files")))
-                File.Copy(file, Path.Combine(Path.GetDirectoryName(newer), "files", Path.GetFileName(file)));
+                File.Copy(file, Path.Combine(files, Path.GetFileName(file)));
             StartServer(newer);
             Assert.True(form.CheckForBizClientNewVersion());
 
             string package = Path.Combine(Application.StartupPath, "BizClientUpdate.zip");
-            foreach (var center in new[] { new { id = 7, file = "BizClientUpdate.zip" }, new { id = 8, file = "BizClientUpdateBeta.zip" } })
+            using (MessageBoxes boxes = new MessageBoxes())
             {
-                File.Delete(package);
-                Program.centerId = center.id;
+                foreach (var center in new[] { new { id = 7, file = "BizClientUpdate.zip" }, new { id = 8, file = "BizClientUpdateBeta.zip" } })
+                {
+                    File.Delete(package);
+                    Program.centerId = center.id;
+                    int shown = boxes.Texts.Count;
+                    form.UpdateBizClient();
+                    Assert.True(UI.WaitFor(() => boxes.Texts.Count > shown), center.file);
+                    Assert.Equal(new FileInfo(Path.Combine(files, center.file)).Length, new FileInfo(package).Length);
+                    // No updater beside the test host: the user is told, and can close the form.
+                    Assert.StartsWith("Error!!! while updating BizClient", boxes.Texts.Last());
+                    Assert.True(UI.Get<Button>(form, "btnBizClientUpdateClose").Enabled);
+                }
+
+                // A package that can't be downloaded is not installed, even after an earlier download.
+                File.Delete(Path.Combine(files, "BizClientUpdateBeta.zip"));
                 form.UpdateBizClient();
-                long size = new FileInfo(Path.Combine(Path.GetDirectoryName(newer), "files", center.file)).Length;
-                Assert.True(UI.WaitFor(() => File.Exists(package) && new FileInfo(package).Length == size), center.file);
+                Assert.True(UI.WaitFor(() => boxes.Texts.Last().StartsWith("Update failed")));
             }
             File.Delete(package);
         }

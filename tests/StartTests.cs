@@ -39,6 +39,8 @@ namespace DalveLor.Tests
                     UI.Click(dashboard, "picbxChangeCourseBatch_Click");
                     UI.Get<ComboBox>(dashboard, "cmbBatch").SelectedIndex = 1;
                     UI.Click(dashboard, "btnChangeCourseBatch_Click");
+                    // Opening the picker again and leaving it without OK keeps the chosen batch.
+                    UI.Click(dashboard, "picbxChangeCourseBatch_Click");
                     shownBatch = UI.Get<Label>(dashboard, "lblSelectedBatch").Text;
                 });
                 Assert.Single(boxes.Texts);

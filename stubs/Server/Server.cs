@@ -88,7 +88,7 @@ namespace DalveLor.Stubs
             else if ((m = Regex.Match(path, @"^api/center/(\d+)/employees$")).Success)
                 SendList(context, Rows("employees", "centerId", m.Groups[1].Value), false, EmployeeFields);
             else if ((m = Regex.Match(path, @"^api/(learners|employees)/(\d+)/fingerPrintData$")).Success && method == "GET")
-                SendList(context, Rows("fingerprints", "personRole", Role(m.Groups[1].Value)).Where(r => (string)r["learnerId"] == m.Groups[2].Value), false, FingerprintFields);
+                SendList(context, Rows("fingerprints", "personRole", Role(m.Groups[1].Value)).Where(r => (string)r["learnerId"] == m.Groups[2].Value), true, FingerprintFields);
             else if ((m = Regex.Match(path, @"^api/(batches|employees/batch)/(\d+)/fingerPrintData$")).Success && method == "POST")
                 SendJson(context, Upload(JArray.Parse(body), m.Groups[1].Value == "batches" ? "Learner" : "Employee"));
             else if ((m = Regex.Match(path, @"^api/(?:learners/(\d+)|batch/employees/(\d+)|employees)/(\d+)/attendance$")).Success)

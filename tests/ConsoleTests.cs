@@ -77,5 +77,20 @@ namespace DalveLor.Tests
                 Assert.False(UI.WaitFor(() => Statuses(101).Length > 2, 3));
             }
         }
+
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void WithoutTheServersTimeClosesAndStartsNothing(bool mfs100)
+        {
+            server.Stop();
+            Form console = mfs100 ? (Form)new FrmConsoleMfs100(null) : new FrmConsole(null);
+            using (MessageBoxes boxes = new MessageBoxes())
+            {
+                UI.Run(() => console.ShowDialog());
+                Assert.StartsWith("Problem in fetching server datetime", boxes.Texts.Last());
+            }
+            Assert.False(UI.Get<Timer>(console, "timer1").Enabled);
+        }
     }
 }

@@ -446,6 +446,8 @@ namespace DalveLor
                     dtTmp.Rows.Add(dr);
                 }
             }
+            else
+                return;
 
             // Single-row header table for the report's course, batch and month captions.
             DataTable dtheder = new DataTable();

@@ -1403,6 +1403,9 @@ namespace DalveLor
                     foreach (DataRow dataRow in dtFPData.Rows)
                     {
                         string fpData = dataRow["vsFPData"].ToString();
+                        // The previous row's FIR is released before the next one replaces it.
+                        if (hCompareFIR != null)
+                            hCompareFIR.Dispose();
                         ConvertIsoStringToFir(fpData, out result, out hCompareFIR);
 
                         //Verify the two FIR.

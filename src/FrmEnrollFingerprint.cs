@@ -1764,6 +1764,9 @@ namespace DalveLor
                 // Each stored vsFPData value is a base64 string of the kind ConvertFirToIso
                 // produces.
                 ConvertIsoStringToFir(strIsoImage, out result, out FIR);
+                // A stored template that does not convert matches nothing.
+                if (result != NBioAPI.Error.NONE)
+                    continue;
 
                 m_NBioAPI.VerifyMatch(m_FIR, FIR, out isMatched, Payload);
 

@@ -219,8 +219,7 @@ namespace DalveLor
                 return File.ReadAllBytes(filePath);
             else
             {
-                Image bitMap = Resources.ImageNotAvailable;
-
+                using (Image bitMap = Resources.ImageNotAvailable)
                 using(MemoryStream ms = new MemoryStream())
                 {
                     bitMap.Save(ms, System.Drawing.Imaging.ImageFormat.Jpeg);

@@ -175,34 +175,34 @@ namespace DalveLor
                 // The controls belong to the UI thread, so the result is shown there.
                 Invoke((MethodInvoker)delegate
                 {
-                if (strMsg == "")
-                {
+                    if (strMsg == "")
+                    {
 
-                    lblMsg.Text = "Data synchronization successfully completed";
-                    // The success text is shorter than the waiting text. Moving the auto-sized
-                    // label right from x 88 to 145 keeps it near the centre of the 719-pixel
-                    // panel.
-                    lblMsg.Location = new System.Drawing.Point(145, 15);
-                    picBxCheckingUpdate.Visible = false;
-                    lblMsg.ForeColor = System.Drawing.Color.Green;
-                    // The Close button starts disabled in the designer. Each of the three exits of
-                    // Sync enables it, so the form cannot be closed through it mid-sync.
-                    btnSyncClose.Enabled = true;
-                    picBxCheckingUpdate.Update();
-                    picBxCheckingUpdate.Refresh();
+                        lblMsg.Text = "Data synchronization successfully completed";
+                        // The success text is shorter than the waiting text. Moving the auto-sized
+                        // label right from x 88 to 145 keeps it near the centre of the 719-pixel
+                        // panel.
+                        lblMsg.Location = new System.Drawing.Point(145, 15);
+                        picBxCheckingUpdate.Visible = false;
+                        lblMsg.ForeColor = System.Drawing.Color.Green;
+                        // The Close button starts disabled in the designer. Each of the three exits of
+                        // Sync enables it, so the form cannot be closed through it mid-sync.
+                        btnSyncClose.Enabled = true;
+                        picBxCheckingUpdate.Update();
+                        picBxCheckingUpdate.Refresh();
 
-                }
-                else
-                {
-                    lblMsg.Text = "Data synchronization partially done";
-                    lblMessage.Visible = true;
-                    lblMessage.Text = strMsg;
-                    lblMsg.ForeColor = System.Drawing.Color.Green;
-                    lblMessage.Refresh();
-                    picBxCheckingUpdate.Visible = false;
-                    picBxCheckingUpdate.Visible = false;
-                    btnSyncClose.Enabled = true;
-                }
+                    }
+                    else
+                    {
+                        lblMsg.Text = "Data synchronization partially done";
+                        lblMessage.Visible = true;
+                        lblMessage.Text = strMsg;
+                        lblMsg.ForeColor = System.Drawing.Color.Green;
+                        lblMessage.Refresh();
+                        picBxCheckingUpdate.Visible = false;
+                        picBxCheckingUpdate.Visible = false;
+                        btnSyncClose.Enabled = true;
+                    }
                 });
             }
             catch (Exception ex)
@@ -210,17 +210,17 @@ namespace DalveLor
                 // Any exception from a request, deserialisation or local store lands here, and
                 // its message is shown. No exception escapes the worker thread, also when the
                 // form was closed meanwhile.
-                if (IsDisposed) return;
+                if (!IsHandleCreated) return;
                 Invoke((MethodInvoker)delegate
                 {
-                lblMsg.Text = "Data synchronization failed";
-                lblMessage.Visible = true;
-                lblMessage.Text = ex.Message;
-                lblMsg.ForeColor = System.Drawing.Color.Red;
-                lblMessage.Refresh();
-                picBxCheckingUpdate.Visible = false;
-                picBxCheckingUpdate.Visible = false;
-                btnSyncClose.Enabled = true;
+                    lblMsg.Text = "Data synchronization failed";
+                    lblMessage.Visible = true;
+                    lblMessage.Text = ex.Message;
+                    lblMsg.ForeColor = System.Drawing.Color.Red;
+                    lblMessage.Refresh();
+                    picBxCheckingUpdate.Visible = false;
+                    picBxCheckingUpdate.Visible = false;
+                    btnSyncClose.Enabled = true;
                 });
             }
             

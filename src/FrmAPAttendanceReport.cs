@@ -323,9 +323,9 @@ namespace DalveLor
                     lblWait.Refresh();
                     return;
                 }
-                // Requires at least one batch-details row; an empty table throws here.
+                // A batch with no details row has no start date; the report does not need it.
                 DataTable dtbtchdtls = gm.GetBatchDetails(Convert.ToInt32(cmbBatch.SelectedValue).ToString());
-                DateTime strtdt = Convert.ToDateTime(dtbtchdtls.Rows[0]["dtStartDate"]);
+                DateTime strtdt = dtbtchdtls.Rows.Count > 0 ? Convert.ToDateTime(dtbtchdtls.Rows[0]["dtStartDate"]) : DateTime.MinValue;
                 // Bounds the real days of the month. For Feb 2023 this gives 28, so columns 29 to
                 // 31 get "*".
                 int noofdaysmon = DateTime.DaysInMonth(year, monthnum);

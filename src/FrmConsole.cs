@@ -1857,6 +1857,12 @@ namespace DalveLor
         {
             backgroundWorker.Dispose();
             backgroundWorker = null;
+            // A worker that failed has stopped: the box and the log say so.
+            if (e.Error != null)
+            {
+                chkAutoVerify.Checked = false;
+                txtLog.Text = e.Error.Message;
+            }
         }
 
         private void btnVerify_Click(object sender, EventArgs e)

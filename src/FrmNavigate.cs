@@ -148,11 +148,14 @@ namespace DalveLor
             {
                 int courseId = Program.courseId, batchId = Program.batchId;
                 string courseName = Program.courseName, batchName = Program.batchName;
+                string courseLabel = lblSelectedCourse.Text, batchLabel = lblSelectedBatch.Text;
                 FillCourses();
                 Program.courseId = courseId;
                 Program.batchId = batchId;
-                lblSelectedCourse.Text = Program.courseName = courseName;
-                lblSelectedBatch.Text = Program.batchName = batchName;
+                Program.courseName = courseName;
+                Program.batchName = batchName;
+                lblSelectedCourse.Text = courseLabel;
+                lblSelectedBatch.Text = batchLabel;
                 this.cmbCourse.Enabled = true;
                 this.cmbBatch.Enabled = true;
                 pnlChangeCourseBatch.BringToFront();

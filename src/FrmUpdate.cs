@@ -13,7 +13,7 @@ namespace DalveLor
 {
     public class FrmUpdate : Form
     {
-        #region✐✐ Global Variable Declarations
+        #region Global Variable Declarations
         private IContainer components = null;
 
         private System.Windows.Forms.Label lblDescription;
@@ -45,9 +45,7 @@ namespace DalveLor
         public DataTable dtVersionDetails = new DataTable();
         public DataTable dtIsBetaCenter = new DataTable();
 
-        long filesize = 0;
-
-        #endregion ✐✐ Global 
+        #endregion
         protected override void Dispose(bool disposing)
         {
             if (disposing && (this.components != null))
@@ -56,7 +54,7 @@ namespace DalveLor
             }
             base.Dispose(disposing);
         }
-        #region✐✐ Windows Form Designer generated code
+        #region Windows Form Designer generated code
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
@@ -304,18 +302,16 @@ namespace DalveLor
             this.ResumeLayout(false);
             this.PerformLayout();
         }
-        #endregion✐✐ Windows Form Designer generated code
+        #endregion
         public FrmUpdate(FrmMain frmMaster)
         {
             this.frmMaster = frmMaster;
-            GetMaster gm = new GetMaster();
             CheckForIllegalCrossThreadCalls = false;
             InitializeComponent();
         }
 
         public FrmUpdate()
         {
-            GetMaster gm = new GetMaster();
             CheckForIllegalCrossThreadCalls = false;
             InitializeComponent();
         }
@@ -553,8 +549,6 @@ namespace DalveLor
             pbBizClientUpdate.Value = e.ProgressPercentage;
             pbBizClientUpdate.Refresh();
 
-            filesize = e.TotalBytesToReceive;
-
             lblTotalSizeinKBs.Text = "Total Size : " + String.Format("{0:0.0}", e.TotalBytesToReceive / 1024f / 1024f) + " MB";
 
             lblReceivedinKBs.Refresh();
@@ -614,10 +608,8 @@ namespace DalveLor
                 localByName = Process.GetProcessesByName("LearnerAttendance");
                 if (localByName.Length > 0)
                 {
-                    Process proc;
-                    foreach (Process proc1 in localByName)
+                    foreach (Process proc in localByName)
                     {
-                        proc = proc1;
                         proc.Kill();
                     }
                     return true;
@@ -636,10 +628,8 @@ namespace DalveLor
             {
                 ServiceController[] services = ServiceController.GetServices();
 
-                ServiceController sc;
-                foreach (ServiceController sc1 in services)
+                foreach (ServiceController sc in services)
                 {
-                    sc = sc1;
                     if (sc.ServiceName == "CenterAttendance")
                     {
                         if (sc.Status == ServiceControllerStatus.Running)

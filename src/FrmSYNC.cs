@@ -47,7 +47,7 @@ namespace DalveLor
                 restclient_courses.EndPoint = Program.restAPIUrl + "courses";
                 restclient_courses.Method = HttpVerb.GET;
                 string response = "";
-                Boolean errorFlag = false;
+                Boolean coursesSaved = false;
                 // Only courses and batches are filtered by centerId. States, districts and talukas
                 // are requested without parameters.
                 response = restclient_courses.MakeRequest("?centerId=" + Program.centerId);
@@ -59,41 +59,41 @@ namespace DalveLor
                     // body throws, which jumps to the catch block and leaves the later lists
                     // unfetched.
                     dtCourses = JsonConvert.DeserializeObject<DataTable>(response);
-                    errorFlag = _getMaster.InsertUpdateCourseDetails(dtCourses);
+                    coursesSaved = _getMaster.InsertUpdateCourseDetails(dtCourses);
                 }
                 else if (restclient_courses.statusCode == 404)
                 {
                     // The message box is shown from the worker thread and blocks it until
                     // dismissed, so the remaining requests wait for the operator.
                     MessageBox.Show("Authorized course details not found.  Please check in your SOLAR login and make sure that you are authorized for at least one course.\n  If problem persists, please raise support ticket to communicate your problem to technical team for further action.", Program.Title);
-                    errorFlag = false;
+                    coursesSaved = false;
                 }
                 else
                 {
                     MessageBox.Show("Sorry, Encountered technical connectivity issue with server while fetching course details. Please wait for some time and try once again with proper internet connection. \n If problem persists, please raise support ticket to communicate your problem to technical team for further action.", Program.Title);
-                    errorFlag = false;
+                    coursesSaved = false;
                 }
 
                 //Insert or update batch details
                 RestClient restclient_batch = new RestClient();
                 restclient_batch.EndPoint = Program.restAPIUrl + "batches/shift";
                 restclient_batch.Method = HttpVerb.GET;
-                Boolean errorFlag_batch = false;
+                Boolean batchesSaved = false;
                 string response_batch = "";
                 response_batch = restclient_batch.MakeRequest("?centerId=" + Program.centerId);
                 if (restclient_batch.statusCode == 200)
                 {
                     dtBatch = JsonConvert.DeserializeObject<DataTable>(response_batch);
-                    errorFlag_batch = _getMaster.InsertUpdateBatchWithShiftDetails(dtBatch);
+                    batchesSaved = _getMaster.InsertUpdateBatchWithShiftDetails(dtBatch);
                 }
                 else if (restclient_batch.statusCode == 404)
                 {
                     MessageBox.Show("Batch shift details not found.  Please check in your SOLAR login and make sure that you are authorized for at least one course and their batches.\n  If problem persists, please raise support ticket to communicate your problem to technical team for further action.", Program.Title);
-                    errorFlag_batch = false;
+                    batchesSaved = false;
                 }
                 else
                 {
-                    errorFlag_batch = false;
+                    batchesSaved = false;
                     MessageBox.Show("Sorry, Encountered technical connectivity issue with server while fetching batch details. Please wait for some time and try once again with proper internet connection. \n If problem persists, please raise support ticket to communicate your problem to technical team for further action.", Program.Title);
                 }
 
@@ -101,22 +101,22 @@ namespace DalveLor
                 RestClient restclient_states = new RestClient();
                 restclient_states.EndPoint = Program.restAPIUrl + "states";
                 restclient_states.Method = HttpVerb.GET;
-                Boolean errorFlag_state = false;
+                Boolean statesSaved = false;
                 string response_state = "";
                 response_state = restclient_states.MakeRequest();
                 if (restclient_states.statusCode == 200)
                 {
                     dtStates = JsonConvert.DeserializeObject<DataTable>(response_state);
-                    errorFlag_state = _getMaster.InsertUpdateStates(dtStates);
+                    statesSaved = _getMaster.InsertUpdateStates(dtStates);
                 }
                 else if (restclient_states.statusCode == 404)
                 {
                     MessageBox.Show("State details not found.  Please check in your SOLAR login and make sure that state details are mapped\n  If problem persists, please raise support ticket to communicate your problem to technical team for further action.", Program.Title);
-                    errorFlag_state = false;
+                    statesSaved = false;
                 }
                 else
                 {
-                    errorFlag_state = false;
+                    statesSaved = false;
                     MessageBox.Show("Sorry, Encountered technical connectivity issue with server while fetching State details. Please wait for some time and try once again with proper internet connection. \n If problem persists, please raise support ticket to communicate your problem to technical team for further action.", Program.Title);
                 }
 
@@ -125,21 +125,21 @@ namespace DalveLor
                 restclient_districts.EndPoint = Program.restAPIUrl + "districts";
                 restclient_districts.Method = HttpVerb.GET;
                 string response_district = "";
-                Boolean errorFlag_districts = false;
+                Boolean districtsSaved = false;
                 response_district = restclient_districts.MakeRequest();
                 if (restclient_districts.statusCode == 200)
                 {
                     dtDistricts = JsonConvert.DeserializeObject<DataTable>(response_district);
-                    errorFlag_districts = _getMaster.InsertUpdateDistricts(dtDistricts);
+                    districtsSaved = _getMaster.InsertUpdateDistricts(dtDistricts);
                 }
                 else if (restclient_districts.statusCode == 404)
                 {
                     MessageBox.Show("District details not found.  Please check in your SOLAR login and make sure that district details are mapped\n  If problem persists, please raise support ticket to communicate your problem to technical team for further action.", Program.Title);
-                    errorFlag_districts = false;
+                    districtsSaved = false;
                 }
                 else
                 {
-                    errorFlag_districts = false;
+                    districtsSaved = false;
                     MessageBox.Show("Sorry, Encountered technical connectivity issue with server while fetching District details. Please wait for some time and try once again with proper internet connection. \n If problem persists, please raise support ticket to communicate your problem to technical team for further action.", Program.Title);
                 }
 
@@ -148,27 +148,27 @@ namespace DalveLor
                 restclient_talukas.EndPoint = Program.restAPIUrl + "talukas";
                 restclient_talukas.Method = HttpVerb.GET;
                 string response_taluka = "";
-                Boolean errorFlag_talukas = false;
+                Boolean talukasSaved = false;
                 response_taluka = restclient_talukas.MakeRequest();
                 if (restclient_talukas.statusCode == 200)
                 {
                     dtTalukas = JsonConvert.DeserializeObject<DataTable>(response_taluka);
-                    errorFlag_talukas = _getMaster.InsertUpdateTalukas(dtTalukas);
+                    talukasSaved = _getMaster.InsertUpdateTalukas(dtTalukas);
                 }
                 else if (restclient_talukas.statusCode == 404)
                 {
                     MessageBox.Show("Taluka details not found.  Please check in your SOLAR login and make sure that taluka details are mapped\n  If problem persists, please raise support ticket to communicate your problem to technical team for further action.", Program.Title);
-                    errorFlag_talukas = false;
+                    talukasSaved = false;
                 }
                 else
                 {
-                    errorFlag_talukas = false;
+                    talukasSaved = false;
                     MessageBox.Show("Sorry, Encountered technical connectivity issue with server while fetching Taluka details. Please wait for some time and try once again with proper internet connection. \n If problem persists, please raise support ticket to communicate your problem to technical team for further action.", Program.Title);
                 }
 
                 // Each list that was not fetched or not stored is named in the message.
-                strMsg = (errorFlag ? "" : " Courses") + (errorFlag_batch ? "" : " Batches") + (errorFlag_state ? "" : " States")
-                    + (errorFlag_districts ? "" : " Districts") + (errorFlag_talukas ? "" : " Talukas");
+                strMsg = (coursesSaved ? "" : " Courses") + (batchesSaved ? "" : " Batches") + (statesSaved ? "" : " States")
+                    + (districtsSaved ? "" : " Districts") + (talukasSaved ? "" : " Talukas");
                 if (strMsg != "")
                     strMsg = "Not synchronized:" + strMsg;
 
@@ -200,7 +200,6 @@ namespace DalveLor
                         lblMsg.ForeColor = System.Drawing.Color.Green;
                         lblMessage.Refresh();
                         picBxCheckingUpdate.Visible = false;
-                        picBxCheckingUpdate.Visible = false;
                         btnSyncClose.Enabled = true;
                     }
                 });
@@ -218,7 +217,6 @@ namespace DalveLor
                     lblMessage.Text = ex.Message;
                     lblMsg.ForeColor = System.Drawing.Color.Red;
                     lblMessage.Refresh();
-                    picBxCheckingUpdate.Visible = false;
                     picBxCheckingUpdate.Visible = false;
                     btnSyncClose.Enabled = true;
                 });

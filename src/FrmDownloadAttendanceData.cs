@@ -104,26 +104,26 @@ namespace DalveLor
         private void SetSystemDateTime(DateTime dtServerDate)
         {
 
-            TimeZone z = TimeZone.CurrentTimeZone;
-            DateTime x = DateTime.Now;
-            int year = x.Year;
-            DateTime y = z.ToUniversalTime(x);
+            TimeZone timezone = TimeZone.CurrentTimeZone;
+            DateTime now = DateTime.Now;
+            int year = now.Year;
+            DateTime current = timezone.ToUniversalTime(now);
             // Get the offset from UTC for the local time.
-            TimeSpan zoneOffset = z.GetUtcOffset(x);
+            TimeSpan zoneOffset = timezone.GetUtcOffset(now);
 
             // Get the daylight changes for the current year.
-            DaylightTime daylightChanges = z.GetDaylightChanges(year);
+            DaylightTime daylightChanges = timezone.GetDaylightChanges(year);
             DateTime serverDate = new DateTime(dtServerDate.Year, dtServerDate.Month, dtServerDate.Day, dtServerDate.Hour,
                 dtServerDate.Minute, dtServerDate.Second);
-            DateTime newu = z.ToUniversalTime(serverDate);
+            DateTime universal = timezone.ToUniversalTime(serverDate);
             // Millisecond and DayOfWeek stay zero from the default struct.
             SystemTime sysTime = new SystemTime();
-            sysTime.Year = (ushort)newu.Year;
-            sysTime.Month = (ushort)newu.Month;
-            sysTime.Day = (ushort)newu.Day;
-            sysTime.Hour = (ushort)newu.Hour;
-            sysTime.Minute = (ushort)newu.Minute;
-            sysTime.Second = (ushort)newu.Second;
+            sysTime.Year = (ushort)universal.Year;
+            sysTime.Month = (ushort)universal.Month;
+            sysTime.Day = (ushort)universal.Day;
+            sysTime.Hour = (ushort)universal.Hour;
+            sysTime.Minute = (ushort)universal.Minute;
+            sysTime.Second = (ushort)universal.Second;
             Win32SetSystemTime(ref sysTime);
         }
 

@@ -166,14 +166,14 @@ namespace DalveLor
 
         private void DownloadLearnerFPData()
         {
-            String str, solarLearnerId;
+            String learnerName, solarLearnerId;
 
             foreach (ListViewItem item in lstlearners.CheckedItems)
             {
-                str = item.SubItems[2].Text;
+                learnerName = item.SubItems[2].Text;
                 solarLearnerId = item.SubItems[6].Text;
 
-                AddMessage("Downloading fingerprint data for " + str, Color.Black);
+                AddMessage("Downloading fingerprint data for " + learnerName, Color.Black);
 
                 RestClient rc = new RestClient();
                 // For id 42 the appended path is "learners/42/fingerPrintData", so restAPIUrl must
@@ -330,18 +330,17 @@ namespace DalveLor
 
         private void DownloadEmployeeFPData()
         {
-            String str, solarLearnerId;
+            String employeeName, employeeId;
 
             foreach (ListViewItem item in lstEmployees.CheckedItems)
             {
-                str = item.SubItems[1].Text;
-                // Holds the pklemployeeid sub-item, used as the id in the employees URL.
-                solarLearnerId = item.SubItems[2].Text;
+                employeeName = item.SubItems[1].Text;
+                employeeId = item.SubItems[2].Text;
 
-                AddMessage("Downloading fingerprint data for " + str, Color.Black);
+                AddMessage("Downloading fingerprint data for " + employeeName, Color.Black);
 
                 RestClient rc = new RestClient();
-                rc.EndPoint = Program.restAPIUrl + "employees/" + solarLearnerId + "/fingerPrintData";
+                rc.EndPoint = Program.restAPIUrl + "employees/" + employeeId + "/fingerPrintData";
                 rc.Method = HttpVerb.GET;
 
                 string response = "";

@@ -336,9 +336,9 @@ namespace DalveLor
         #region ::Methods
         private void frmDownloadData_Load(object sender, EventArgs e)
         {
-            // A null value becomes 0, and batch 0 is then requested.
-            batchID = Convert.ToInt32(Program.batchId);
-            courseId = Convert.ToInt32(Program.courseId);
+            // With no batch chosen, batch 0 is requested.
+            batchID = Program.batchId;
+            courseId = Program.courseId;
             this.Text = Program.Title;
         }
 
@@ -410,8 +410,7 @@ namespace DalveLor
                 pgrsbrDownload.Maximum = dtLearners.Rows.Count;
                 listViewLearners.Items.Clear();
                 listViewLearners.BeginUpdate();
-                int i = 0;
-                listViewLearners.Columns[0].ImageIndex = i;
+                listViewLearners.Columns[0].ImageIndex = 0;
                 lblMessage.Text = dtLearners.Rows.Count.ToString() + " Learner data downloaded successfully.";
                 for (int rowNo = 0; rowNo < dtLearners.Rows.Count;
                     rowNo++)
@@ -540,8 +539,7 @@ namespace DalveLor
                 pgrsbrDownload.Maximum = dtEmployees.Rows.Count;
                 listViewEmployee.Items.Clear();
                 listViewEmployee.BeginUpdate();
-                int i = 0;
-                listViewEmployee.Columns[0].ImageIndex = i;
+                listViewEmployee.Columns[0].ImageIndex = 0;
                 lblMessage.Text = dtEmployees.Rows.Count.ToString() + " Employee data downloaded successfully.";
                 for (int rowNo = 0; rowNo < dtEmployees.Rows.Count;
                     rowNo++)

@@ -223,7 +223,7 @@ namespace DalveLor
                 using(MemoryStream ms = new MemoryStream())
                 {
                     bitMap.Save(ms, System.Drawing.Imaging.ImageFormat.Jpeg);
-                    return ms.ToArray() as byte[];
+                    return ms.ToArray();
                 }
             }
         }
@@ -403,7 +403,7 @@ namespace DalveLor
                         oGetMaster.UpdateFingerprint(learnerId, fingerId, true, learnerFingerId, uploadDate, fpData, PersonType.Learner); // updated
                         successCount++;
                     }
-                    catch(Exception ex)
+                    catch
                     {
 
                     }
@@ -417,12 +417,11 @@ namespace DalveLor
                         int fingerId = Convert.ToInt32(dr["fingerId"]);
                         int learnerFingerId = Convert.ToInt32(dr["learnerFingerId"]);
                         DateTime uploadDate = Convert.ToDateTime(dr["uploadDate"]);
-                        string fpData = dr["fpData"].ToString();
 
                         oGetMaster.UpdateFingerprintUploadStatus(learnerId, fingerId, true, learnerFingerId, uploadDate, PersonType.Learner); // updated
                         successCount++;
                     }
-                    catch(Exception ex)
+                    catch
                     {
                     }
                 }
@@ -448,12 +447,11 @@ namespace DalveLor
                         int fingerId = Convert.ToInt32(dr["fingerId"]);
                         int learnerFingerId = Convert.ToInt32(dr["learnerFingerId"]);
                         DateTime uploadDate = Convert.ToDateTime(dr["uploadDate"]);
-                        string fpData = dr["fpData"].ToString();
 
                         oGetMaster.UpdateFingerprintUploadStatus(learnerId, fingerId, true, learnerFingerId, uploadDate, PersonType.Employee); // updated
                         successCount++;
                     }
-                    catch (Exception ex)
+                    catch
                     {
 
                     }

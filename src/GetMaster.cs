@@ -920,7 +920,6 @@ namespace DalveLor
         {
             string UpdateQuery = "";
             int UpdateCount = 0;
-            int IsSavedCount = 0;
             OleDbCommand sqlCmd = null;
             if (dsAttendanceDtls.Rows.Count > 0)
             {
@@ -938,7 +937,7 @@ namespace DalveLor
                             sqlCmd.Parameters.AddWithValue("@dtUploadDate", Convert.ToDateTime(dr["uploadDate"]));
                             sqlCmd.Parameters.AddWithValue("@pklLearnerAttendanceId", Convert.ToInt32(dr["learnerAttendanceId"]));
                             sqlCmd.Connection = Program.MSAccessCon;
-                            IsSavedCount = sqlCmd.ExecuteNonQuery();
+                            sqlCmd.ExecuteNonQuery();
                             UpdateCount++;
                         }
                     }
@@ -1101,7 +1100,7 @@ namespace DalveLor
                             }
 
                             SqlCmd.Parameters.AddWithValue("@pklLearnerId", Convert.ToInt32(dr["learnerId"]));
-                            int isSavedLearner = SqlCmd.ExecuteNonQuery();
+                            SqlCmd.ExecuteNonQuery();
                         }
                         #endregion
 
@@ -1125,7 +1124,7 @@ namespace DalveLor
                             SqlCmd.Parameters.AddWithValue("@fklLearnerId", Convert.ToInt32(dr["learnerId"]));
                             SqlCmd.Parameters.AddWithValue("@fklBatchId", Convert.ToInt32(dr["batchId"]));
                             SqlCmd.Transaction = MsAccessTran;
-                            int isSavedCourseDtl = SqlCmd.ExecuteNonQuery();
+                            SqlCmd.ExecuteNonQuery();
                         }
                         #endregion
 
@@ -1200,7 +1199,7 @@ namespace DalveLor
         /// Method is used for getting a Learner's Attendance Details for a month.
         /// <summary>
         /// <returns>dt</returns>
-        public DataTable GetCourseBatchWiseAttedanceDetails(int learnerId, int selectedMonth, int yer)
+        public DataTable GetCourseBatchWiseAttedanceDetails(int learnerId, int selectedMonth, int year)
         {
             DataTable dt = new DataTable();
             string query = "";
@@ -1211,7 +1210,7 @@ namespace DalveLor
                 OleDbCommand SqlCmd = new OleDbCommand(query, Program.MSAccessCon);
                 SqlCmd.Parameters.AddWithValue("@learnerId", learnerId);
                 SqlCmd.Parameters.AddWithValue("", selectedMonth);
-                SqlCmd.Parameters.AddWithValue("", yer);
+                SqlCmd.Parameters.AddWithValue("", year);
                 OleDbDataAdapter da = new OleDbDataAdapter(SqlCmd);
                 da.Fill(dt);
                 Program.CloseConnection();
@@ -1525,7 +1524,7 @@ namespace DalveLor
                             SqlCmd.Parameters.AddWithValue("@pklemployeeid", Convert.ToInt32(dr["employeeId"]));
                         }
                         SqlCmd.Connection = Program.MSAccessCon;
-                        int isSavedEmployee = SqlCmd.ExecuteNonQuery();
+                        SqlCmd.ExecuteNonQuery();
                         prog.Value = prog.Value + 1;
                     }
                     catch

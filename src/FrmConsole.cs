@@ -838,9 +838,7 @@ namespace DalveLor
                 {
                     try
                     {
-                        uint ret = nbioAPI.OpenDevice(NBioAPI.Type.DEVICE_ID.AUTO);
-
-                        String result = NBioAPI.Error.GetErrorDescription(ret) + " [" + ret.ToString() + "]";
+                        nbioAPI.OpenDevice(NBioAPI.Type.DEVICE_ID.AUTO);
 
                         //check finger event
                         nbioAPI.CheckFinger(out capturedFinger);
@@ -1475,8 +1473,7 @@ namespace DalveLor
                                         toolTip1.SetToolTip(pbGender, dataRow["vsGender"].ToString().Trim());
                                     }
 
-                                    object obj = dataRow["vsPhysically_Ch"];
-                                    string isHandicapped = Convert.ToString(obj);
+                                    string isHandicapped = Convert.ToString(dataRow["vsPhysically_Ch"]);
                                     // Any non-blank value shows the icon and becomes its tooltip.
                                     // A DBNull converts to an empty string and shows nothing.
                                     if (isHandicapped == null || isHandicapped.Trim().Length < 1)

@@ -612,7 +612,6 @@ namespace DalveLor
         /// </summary>
         private bool isCapturing = false;           // for capturing fingerprint image        
         private FrmMain frmMain = null; // main form
-        private System.ComponentModel.BackgroundWorker backgroundWorker;
      
         //NBioBSP
         private NBioAPI.Export m_Export;
@@ -1004,12 +1003,12 @@ namespace DalveLor
         }
 
         /// <summary>
-        /// Stops only from the zero status or Running. Any other status is treated as already
+        /// Stops only from the Started status or Running. Any other status is treated as already
         /// stopped and returns true. The preview is cleared whatever the driver returns.
         /// </summary>
         private bool StopFPScanner()
         {
-            if (CurrentStatus == 0 || CurrentStatus == ScanStatus.Running)
+            if (CurrentStatus == ScanStatus.Started || CurrentStatus == ScanStatus.Running)
             {
                 int returnCode = MFS100Sample.NativeMethods.MFS100StopXcan();
                 pbVerify.Image = null;
@@ -1059,7 +1058,6 @@ namespace DalveLor
 
             if (returnCode != NBioAPI.Error.NONE)
             {
-                returnCode = (uint)returnCode;
                 isoFir = "";
             }
             else
@@ -1310,7 +1308,7 @@ namespace DalveLor
                     SetInitValue(winOption);
 
                     // opens the device
-                    returnCode = bSPClient.OpenDevice((short)0xff);
+                    returnCode = bSPClient.OpenDevice(NBioAPI.Type.DEVICE_ID.AUTO);
                     // A device that is already open counts as success.
                     if (returnCode != NBioAPI.Error.NONE && returnCode != NBioAPI.Error.DEVICE_ALREADY_OPENED)
                     {
@@ -1326,7 +1324,7 @@ namespace DalveLor
                     }
 
                     //closes the device
-                    bSPClient.CloseDevice((short)0xff);
+                    bSPClient.CloseDevice(NBioAPI.Type.DEVICE_ID.AUTO);
 
                     try
                     {
@@ -1559,7 +1557,7 @@ namespace DalveLor
                             lock (this)
                             {
                                 // Set on every frame so StopFPScanner, which only acts on this
-                                // status or on the zero value, will stop the scan.
+                                // status or on Started, will stop the scan.
                                 CurrentStatus = ScanStatus.Running;
                                 
                                 status = MFS100Sample.NativeMethods.MFS100GetFrame(FinalFrame);
@@ -1663,7 +1661,7 @@ namespace DalveLor
             }
 
             IntPtr dbTemplate;    // stored fingerprint template
-            int threshold = 0;
+            int score = 0;
 
             foreach (DataRow dr in dtFPData.Rows)
             {
@@ -1671,20 +1669,20 @@ namespace DalveLor
 
                 ConvertIsoStringToFpData(fpTextData, out dbTemplate);
 
-                threshold = 0;
-                int ret = MFS100Sample.NativeMethods.MFS100MatchISO(probeTemplate, dbTemplate, 20, ref threshold);
+                score = 0;
+                int ret = MFS100Sample.NativeMethods.MFS100MatchISO(probeTemplate, dbTemplate, 20, ref score);
                 Marshal.FreeHGlobal(dbTemplate);
                 if (ret == 0)
                 {
-                    // threshold receives the match score from MFS100MatchISO. It is reset to 0
+                    // score receives the match score from MFS100MatchISO. It is reset to 0
                     // before each row so a score from an earlier row cannot carry over.
-                    if (threshold >= 15000)
+                    if (score >= 15000)
                     {
                         txtLog.Text = "";
 
                         try
                         {
-                            var fpText = dr["pklLearnerId"].ToString();
+                            var learnerId = dr["pklLearnerId"].ToString();
                             var fingerId = dr["fklFingerId"].ToString();
                             var solarLearnerFingerId = dr["lSolarLearnerFingerId"].ToString();
                             PersonType personType = PersonType.Learner;
@@ -1745,9 +1743,9 @@ namespace DalveLor
                                 // The counts are shown before the date check, so they stay visible
                                 // even when the learner is outside the learning dates and no
                                 // attendance is saved.
-                                ShowLearnerAttendanceStatus(fpText, batchId, learnerExam, batchStartDate, batchEndDate);
+                                ShowLearnerAttendanceStatus(learnerId, batchId, learnerExam, batchStartDate, batchEndDate);
 
-                                if (!IsTodayBetweenBatchDuration(fpText))
+                                if (!IsTodayBetweenBatchDuration(learnerId))
                                 {
                                     txtLog.Text = "The fingerprint matched but System Date does not fall between Learning Start Date and Learning End Date. You may download Learner Data from Bizclient to get the latest Learning Start Date and Learning End Date for this learner.";
                                     PlayBeep(Beeps.Error);
@@ -1771,7 +1769,7 @@ namespace DalveLor
                                 ClearAttendanceDetails();
                             }
 
-                            SaveAttendance(fpText, fingerId, solarLearnerFingerId, personType);
+                            SaveAttendance(learnerId, fingerId, solarLearnerFingerId, personType);
                             PlayBeep(Beeps.Verified);
                             return;
                         }
@@ -1949,8 +1947,7 @@ namespace DalveLor
         public static extern bool Win32SetSystemTime(ref FrmConsoleMfs100.SystemTime sysTime);
 
         /// <summary>
-        /// Does nothing when the log is empty. The text is appended, so an existing file keeps its
-        /// contents.
+        /// Does nothing when the log is empty. The text replaces an existing file's contents.
         /// </summary>
         private void mniSaveLog_Click(object sender, EventArgs e)
         {

@@ -147,11 +147,6 @@ namespace DalveLor
         }
 
         /// <summary>
-        /// This OpenDevice return code is accepted alongside NBioAPI.Error.NONE.
-        /// </summary>
-        private const uint DeviceAlreadyOpened = 260;
-
-        /// <summary>
         /// m_Export works through m_NBioAPI for template and image conversion. m_WinOption is
         /// reused for every capture and reset by SetInitValue.
         /// </summary>
@@ -934,7 +929,7 @@ namespace DalveLor
             {
                 NITGEN.SDK.NBioBSP.NBioAPI.Type.INIT_INFO_0 initInfo0;
                 uint nRet = m_NBioAPI.GetInitInfo(out initInfo0);
-                if (nRet == (uint)NBioAPI.Error.NONE)
+                if (nRet == NBioAPI.Error.NONE)
                 {
                     // Default value 75
                     initInfo0.EnrollImageQuality = 75;
@@ -981,7 +976,7 @@ namespace DalveLor
             short[] arrDevID;
             uint nRet = m_NBioAPI.EnumerateDevice(out nDevCount, out arrDevID, out m_DeviceInfoEx);
 
-            if (nRet != (uint)NBioAPI.Error.NONE)
+            if (nRet != NBioAPI.Error.NONE)
             {
                 MessageBox.Show("An error occurred while scanning for biometric devices.\n\n" + NBioAPI.Error.GetErrorDescription(nRet) +
                     " [" + nRet.ToString() + "]", Program.Title, MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -1178,7 +1173,7 @@ namespace DalveLor
             uint nRet = m_NBioAPI.OpenDevice(nDevId);
             // An already-open device counts as success, so the finger panel is enabled in that
             // case too.
-            if (nRet != (uint)NBioAPI.Error.NONE && nRet != DeviceAlreadyOpened)
+            if (nRet != NBioAPI.Error.NONE && nRet != NBioAPI.Error.DEVICE_ALREADY_OPENED)
             {
                 MessageBox.Show("An error occurred while opening the device.\n\n" + NBioAPI.Error.GetErrorDescription(nRet) +
                     " [" + nRet.ToString() + "]", Program.Title, MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -1208,7 +1203,7 @@ namespace DalveLor
         {
             // This is rewritten before every capture because m_WinOption is a field shared by all
             // captures.
-            m_WinOption.WindowStyle = 0x00000001;
+            m_WinOption.WindowStyle = (uint)NBioAPI.Type.WINDOW_STYLE.INVISIBLE;
 
             // All-zero foreground and all-FF background bytes give a black print on white.
             m_WinOption.Option2.FPForeColor[0] = Convert.ToByte("00", 16); //blue
@@ -1219,9 +1214,9 @@ namespace DalveLor
             m_WinOption.Option2.FPBackColor[1] = Convert.ToByte("FF", 16); //green
             m_WinOption.Option2.FPBackColor[2] = Convert.ToByte("FF", 16); // red
 
-            m_WinOption.WindowStyle |= 0x00010000;
-            m_WinOption.WindowStyle |= 0x00080000;
-            m_WinOption.WindowStyle |= 0x00040000;
+            m_WinOption.WindowStyle |= (uint)NBioAPI.Type.WINDOW_STYLE.NO_FPIMG;
+            m_WinOption.WindowStyle |= (uint)NBioAPI.Type.WINDOW_STYLE.NO_TOPMOST;
+            m_WinOption.WindowStyle |= (uint)NBioAPI.Type.WINDOW_STYLE.NO_WELCOME;
 
             m_WinOption.Option2.DisableFingerForEnroll[0] = 0;    // All fingers can be selected
             m_WinOption.Option2.DisableFingerForEnroll[1] = 0;    // All fingers can be selected
@@ -1318,7 +1313,7 @@ namespace DalveLor
                     // SaveFingerprintImage writes as a JPEG. The timeout is 30000 ms, that is 30
                     // seconds.
                     nRet = m_NBioAPI.Capture(NBioAPI.Type.FIR_PURPOSE.AUDIT, out hCapturedFIR, 30000, hAuditFIR, m_WinOption);
-                    if (nRet != (uint)NBioAPI.Error.NONE)
+                    if (nRet != NBioAPI.Error.NONE)
                     {
                         MessageBox.Show("An error occurred while capturing fingerprint.\n\n" + NBioAPI.Error.GetErrorDescription(nRet) +
                         " [" + nRet.ToString() + "]", Program.Title, MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -1337,7 +1332,7 @@ namespace DalveLor
                 // compared against.
                 ConvertFirToIso(hCapturedFIR, out nRet, out isoTemplate);
 
-                if (nRet != (uint)NBioAPI.Error.NONE)
+                if (nRet != NBioAPI.Error.NONE)
                 {
                     MessageBox.Show("An error occurred while processing fingerprint data [10351].\n\n" + NBioAPI.Error.GetErrorDescription(nRet) +
                         " [" + nRet.ToString() + "]", Program.Title, MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -1405,10 +1400,8 @@ namespace DalveLor
                     SaveFingerprintImage(hAuditFIR, fingerTag, PersonType.Employee);
 
                     string msg = "Fingerprint is saved successfully!!!";
-                    // The blank line does not end the if: the += below is its body. Exactly one
-                    // stored finger adds the request for a second.
+                    // Exactly one stored finger adds the request for a second.
                     if (employeeFingerprint.fingerprintData.Count == 1)
-
                         msg += "\n\nPlease enroll at least one more fingerprint.";
                     MessageBox.Show(msg, Program.Title, MessageBoxButtons.OK, MessageBoxIcon.Information);
 
@@ -1573,7 +1566,7 @@ namespace DalveLor
                 try
                 {
                     nRet = m_NBioAPI.Capture(NBioAPI.Type.FIR_PURPOSE.AUDIT, out hCapturedFIR, 30000, hAuditFIR, m_WinOption);
-                    if (nRet != (uint)NBioAPI.Error.NONE)
+                    if (nRet != NBioAPI.Error.NONE)
                     {
                         MessageBox.Show("An error occurred while capturing fingerprint.\n\n" + NBioAPI.Error.GetErrorDescription(nRet) +
                         " [" + nRet.ToString() + "]", Program.Title, MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -1590,7 +1583,7 @@ namespace DalveLor
                 string isoTemplate;
                 ConvertFirToIso(hCapturedFIR, out nRet, out isoTemplate);
 
-                if (nRet != (uint)NBioAPI.Error.NONE)
+                if (nRet != NBioAPI.Error.NONE)
                 {
                     MessageBox.Show("An error occurred while processing fingerprint data [10351].\n\n" + NBioAPI.Error.GetErrorDescription(nRet) +
                         " [" + nRet.ToString() + "]", Program.Title, MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -1915,7 +1908,7 @@ namespace DalveLor
 
             uint nRet = m_Export.NBioBSPToFDx(capturedFIR, out exportData, minConversionType);
 
-            if (nRet != (uint)NBioAPI.Error.NONE)
+            if (nRet != NBioAPI.Error.NONE)
             {
                 returnCode = nRet;
                 isoFir = "";
@@ -1996,7 +1989,7 @@ namespace DalveLor
             {
                 NBioAPI.Export.EXPORT_AUDIT_DATA exportAudit;
                 uint nRet = m_Export.NBioBSPToImage(hAudit, out exportAudit);
-                if (nRet != (uint)NBioAPI.Error.NONE)
+                if (nRet != NBioAPI.Error.NONE)
                 {
                     MessageBox.Show("An error occurred while saving fingerprint image. BizClient will save \nfingerprint data only.\n\n" + NBioAPI.Error.GetErrorDescription(nRet) +
                         " [" + nRet.ToString() + "]", Program.Title, MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -2145,17 +2138,17 @@ namespace DalveLor
         }
 
         /// <summary>
-        /// Despite the parameter name, this also takes the employee id when personType is Employee.
+        /// This takes the learner or the employee id, as personType says.
         /// It clears and refills the dictionary for that type, so learnerFingerprint or
         /// employeeFingerprint, whichever matches, must not be null. Dictionary.Add throws
         /// ArgumentException if two rows share a vsFingerTag.
         /// </summary>
-        private void ShowFingersEnrolled(int learnerId, PersonType personType)
+        private void ShowFingersEnrolled(int personId, PersonType personType)
         {
             lstFingers.Items.Clear();
 
             GetMaster objGetmaster = new GetMaster();
-            DataTable dtFinger = objGetmaster.GetFingersEnrolled(learnerId, personType);
+            DataTable dtFinger = objGetmaster.GetFingersEnrolled(personId, personType);
 
             if (personType == PersonType.Learner)
                 learnerFingerprint.fingerprintData.Clear();
@@ -2490,8 +2483,8 @@ namespace DalveLor
 
         /// <summary>
         /// Unlike the learner handler, the shown details are not cleared before the new selection
-        /// is read. EmployeeId and Gender are both read from subitem 2, the subitem SaveEmployee
-        /// matches rows on.
+        /// is read. EmployeeId is read from subitem 4, the subitem SaveEmployee matches rows on,
+        /// and Gender from subitem 2.
         /// </summary>
         private void lstEmployee_SelectedIndexChanged(object sender, EventArgs e)
         {

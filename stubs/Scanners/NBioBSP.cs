@@ -76,7 +76,7 @@ namespace NITGEN.SDK.NBioBSP
             public enum FIR_PURPOSE { VERIFY = 1, AUDIT = 0x40 }
 
             [Flags]
-            public enum WINDOW_STYLE : uint { POPUP = 0, INVISIBLE = 2, NO_FPIMG = 0x10000, NO_TOPMOST = 0x20000, NO_WELCOME = 0x40000 }
+            public enum WINDOW_STYLE : uint { POPUP = 0, INVISIBLE = 1, NO_FPIMG = 0x10000, NO_WELCOME = 0x40000, NO_TOPMOST = 0x80000 }
 
             [Flags]
             public enum MINCONV_DATA_TYPE { MINCONV_TYPE_ANSI = 1, ANSI378 = 2, ISO = 4, ISO_HEADER = 8, ISO_RECORD_TYPE = 16 }

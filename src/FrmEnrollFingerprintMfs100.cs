@@ -117,22 +117,22 @@ namespace DalveLor
             {
                 // A 7-byte buffer for the device serial. The label shows exactly 7 ANSI characters
                 // read from it.
-                IntPtr str = Marshal.AllocHGlobal(7);
-                int RetVal = NativeMethods.MFS100Init(str);
+                IntPtr deviceInfo = Marshal.AllocHGlobal(7);
+                int RetVal = NativeMethods.MFS100Init(deviceInfo);
 
                 if (RetVal == 0)
                 {
                     CurrentStatus = ScanStatus.Opened;
-                    lblDevice.Text = Marshal.PtrToStringAnsi(str, 7);
+                    lblDevice.Text = Marshal.PtrToStringAnsi(deviceInfo, 7);
                     lblDevice.ForeColor = Color.Green;
-                    Marshal.FreeHGlobal(str);
+                    Marshal.FreeHGlobal(deviceInfo);
 
                     return true;
                 }
                 else
                 {
                     lblDevice.Text = "";
-                    Marshal.FreeHGlobal(str);
+                    Marshal.FreeHGlobal(deviceInfo);
 
                     MessageBox.Show("An error occurred while initializing fingerprint scanner.\n\n" + NativeMethods.GetErrorMsg(RetVal), Program.Title, MessageBoxButtons.OK, MessageBoxIcon.Error);
 
@@ -1292,9 +1292,9 @@ namespace DalveLor
 
             if (res == 0)
             {
-                byte[] bdot = new byte[tempLen];
-                Marshal.Copy(ISOTemplate, bdot, 0, tempLen);
-                isoFir = Convert.ToBase64String(bdot, 0, tempLen, Base64FormattingOptions.None);
+                byte[] templateBytes = new byte[tempLen];
+                Marshal.Copy(ISOTemplate, templateBytes, 0, tempLen);
+                isoFir = Convert.ToBase64String(templateBytes, 0, tempLen, Base64FormattingOptions.None);
             }
             else
             {
@@ -1593,12 +1593,12 @@ namespace DalveLor
         /// learnerFingerprint or employeeFingerprint must already be set. Two rows with the same
         /// vsFingerTag would make Add throw.
         /// </summary>
-        private void ShowFingersEnrolled(int learnerId, PersonType personType)
+        private void ShowFingersEnrolled(int personId, PersonType personType)
         {
             lstFingers.Items.Clear();
 
             GetMaster gm = new GetMaster();
-            DataTable dt = gm.GetFingersEnrolled(learnerId, personType);
+            DataTable dt = gm.GetFingersEnrolled(personId, personType);
 
             if (personType == PersonType.Learner)
                 learnerFingerprint.fingerprintData.Clear();
@@ -1875,7 +1875,6 @@ namespace DalveLor
             lstEmployee.Items.Clear();
             int srno = 1;
             ListViewItem item;
-            ListViewItem.ListViewSubItem lvi;
 
             foreach (DataRow row in dt.Rows)
             {
@@ -1884,25 +1883,22 @@ namespace DalveLor
                 // Same colour rule as the learner list: "1" red, "0" black, anything else green.
                 if (row["vsEnrolled"].ToString().Equals("1"))
                 {
-                    foreach (ListViewItem.ListViewSubItem x in item.SubItems)
+                    foreach (ListViewItem.ListViewSubItem lvi in item.SubItems)
                     {
-                        lvi = x;
                         lvi.ForeColor = Color.Red;
                     }
                 }
                 else if (row["vsEnrolled"].ToString().Equals("0"))
                 {
-                    foreach (ListViewItem.ListViewSubItem x in item.SubItems)
+                    foreach (ListViewItem.ListViewSubItem lvi in item.SubItems)
                     {
-                        lvi = x;
                         lvi.ForeColor = Color.Black;
                     }
                 }
                 else
                 {
-                    foreach (ListViewItem.ListViewSubItem x in item.SubItems)
+                    foreach (ListViewItem.ListViewSubItem lvi in item.SubItems)
                     {
-                        lvi = x;
                         lvi.ForeColor = Color.Green;
                     }
                 }

@@ -101,7 +101,7 @@ namespace DalveLor
         /// </summary>
         public bool isSign(ref PictureBox picbox)
         {
-            bool blUp, blDown, blRight, blLeft, blUpRight, blUpLeft;
+            bool blUp, blDown, blDiagonalDown, blDiagonalUp, blLeftSide, blRightSide;
             int diffR, diffG, diffB;
 
             Bitmap oBitmap = (new Bitmap(picbox.Image, new System.Drawing.Size(80, 35)));
@@ -142,11 +142,11 @@ namespace DalveLor
 
             if (diffR < 35 && diffG < 35 && diffB < 35)
             {
-                blRight = true;
+                blDiagonalDown = true;
             }
             else
             {
-                blRight = false;
+                blDiagonalDown = false;
             }
 
             diffR = Math.Abs(oBitmap.GetPixel(5, 30).R - oBitmap.GetPixel(75, 5).R);
@@ -155,11 +155,11 @@ namespace DalveLor
 
             if (diffR < 35 && diffG < 35 && diffB < 35)
             {
-                blLeft = true;
+                blDiagonalUp = true;
             }
             else
             {
-                blLeft = false;
+                blDiagonalUp = false;
             }
 
             diffR = Math.Abs(oBitmap.GetPixel(5, 30).R - oBitmap.GetPixel(5, 5).R);
@@ -168,11 +168,11 @@ namespace DalveLor
 
             if (diffR < 35 && diffG < 35 && diffB < 35)
             {
-                blUpRight = true;
+                blLeftSide = true;
             }
             else
             {
-                blUpRight = false;
+                blLeftSide = false;
             }
 
             diffR = Math.Abs(oBitmap.GetPixel(75, 5).R - oBitmap.GetPixel(75, 30).R);
@@ -181,18 +181,18 @@ namespace DalveLor
 
             if (diffR < 35 && diffG < 35 && diffB < 35)
             {
-                blUpLeft = true;
+                blRightSide = true;
             }
             else
             {
-                blUpLeft = false;
+                blRightSide = false;
             }
 
             oBitmap.Dispose();
 
             // IsPhoto rescales picbox.Image to its own 80x107 grid, independent of the bitmap
             // sampled above.
-            if (IsPhoto(ref picbox) != true && blUp == true && blDown == true && blRight == true && blLeft == true && blUpRight == true && blUpLeft == true)
+            if (IsPhoto(ref picbox) != true && blUp == true && blDown == true && blDiagonalDown == true && blDiagonalUp == true && blLeftSide == true && blRightSide == true)
             {
                 return true;
             }
@@ -218,8 +218,8 @@ namespace DalveLor
             // its right or below, which the x-outer, y-inner loop has not visited yet. So marking
             // does not affect the count.
             Bitmap s_tempBitmap = new Bitmap(oBitmap.Width, oBitmap.Height);
-            Graphics g = Graphics.FromImage((Image)s_tempBitmap);
-            g.DrawImage((Image)oBitmap, new Rectangle(0, 0, oBitmap.Width, oBitmap.Height), new Rectangle(0, 0, oBitmap.Width, oBitmap.Height), GraphicsUnit.Pixel);
+            Graphics g = Graphics.FromImage(s_tempBitmap);
+            g.DrawImage(oBitmap, new Rectangle(0, 0, oBitmap.Width, oBitmap.Height), new Rectangle(0, 0, oBitmap.Width, oBitmap.Height), GraphicsUnit.Pixel);
             g.Dispose();
             for (int x = 0; x < s_tempBitmap.Width; x++)
             {
@@ -236,7 +236,7 @@ namespace DalveLor
                         // This is the Euclidean RGB distance. For example, (100,100,100) against
                         // (110,120,100) gives sqrt(100+400) ≈ 22.4, which counts as an edge for a
                         // Threshold of 20.
-                        if (Math.Sqrt((double)(((int)top.R - (int)diagonal.R) * ((int)top.R - (int)diagonal.R) + ((int)top.G - (int)diagonal.G) * ((int)top.G - (int)diagonal.G) + ((int)top.B - (int)diagonal.B) * ((int)top.B - (int)diagonal.B))) > (double)Threshold)
+                        if (Math.Sqrt((top.R - diagonal.R) * (top.R - diagonal.R) + (top.G - diagonal.G) * (top.G - diagonal.G) + (top.B - diagonal.B) * (top.B - diagonal.B)) > Threshold)
                         {
                             s_tempBitmap.SetPixel(x, y, EdgeColor);
                             matrixNumber++;
@@ -247,7 +247,7 @@ namespace DalveLor
                     if (y < s_tempBitmap.Height - 1 && !matrix_x_plus_one_availbel)
                     {
                         Color bottom = s_tempBitmap.GetPixel(x, y + 1);
-                        if (Math.Sqrt((double)(((int)top.R - (int)bottom.R) * ((int)top.R - (int)bottom.R) + ((int)top.G - (int)bottom.G) * ((int)top.G - (int)bottom.G) + ((int)top.B - (int)bottom.B) * ((int)top.B - (int)bottom.B))) > (double)Threshold)
+                        if (Math.Sqrt((top.R - bottom.R) * (top.R - bottom.R) + (top.G - bottom.G) * (top.G - bottom.G) + (top.B - bottom.B) * (top.B - bottom.B)) > Threshold)
                         {
                             s_tempBitmap.SetPixel(x, y, EdgeColor);
                             matrixNumber++;
@@ -258,7 +258,7 @@ namespace DalveLor
                     if (x < s_tempBitmap.Width - 1 && !matrix_x_plus_one_availbel)
                     {
                         Color right = s_tempBitmap.GetPixel(x + 1, y);
-                        if (Math.Sqrt((double)(((int)top.R - (int)right.R) * ((int)top.R - (int)right.R) + ((int)top.G - (int)right.G) * ((int)top.G - (int)right.G) + ((int)top.B - (int)right.B) * ((int)top.B - (int)right.B))) > (double)Threshold)
+                        if (Math.Sqrt((top.R - right.R) * (top.R - right.R) + (top.G - right.G) * (top.G - right.G) + (top.B - right.B) * (top.B - right.B)) > Threshold)
                         {
                             s_tempBitmap.SetPixel(x, y, EdgeColor);
                             matrixNumber++;
@@ -311,10 +311,10 @@ namespace DalveLor
             // Each contrast value sums the per-channel absolute differences (Max - Min), so it
             // ranges from 0 to 765. For example, (200,180,160) against (100,100,100) gives
             // 100+80+60 = 240.
-            float coloecontrast1forbar = (Math.Max(oBitmap.GetPixel(30, 102).R, oBitmap.GetPixel(75, 5).R) - Math.Min(oBitmap.GetPixel(30, 102).R, oBitmap.GetPixel(75, 5).R)) +
+            float colorcontrast1forbar = (Math.Max(oBitmap.GetPixel(30, 102).R, oBitmap.GetPixel(75, 5).R) - Math.Min(oBitmap.GetPixel(30, 102).R, oBitmap.GetPixel(75, 5).R)) +
                 (Math.Max(oBitmap.GetPixel(30, 102).G, oBitmap.GetPixel(75, 5).G) - Math.Min(oBitmap.GetPixel(30, 102).G, oBitmap.GetPixel(75, 5).G)) +
                 (Math.Max(oBitmap.GetPixel(30, 102).B, oBitmap.GetPixel(75, 5).B) - Math.Min(oBitmap.GetPixel(30, 102).B, oBitmap.GetPixel(75, 5).B));
-            float coloecontrast2forbar = (Math.Max(oBitmap.GetPixel(50, 102).R, oBitmap.GetPixel(5, 5).R) - Math.Min(oBitmap.GetPixel(50, 102).R, oBitmap.GetPixel(5, 5).R)) +
+            float colorcontrast2forbar = (Math.Max(oBitmap.GetPixel(50, 102).R, oBitmap.GetPixel(5, 5).R) - Math.Min(oBitmap.GetPixel(50, 102).R, oBitmap.GetPixel(5, 5).R)) +
                 (Math.Max(oBitmap.GetPixel(50, 102).G, oBitmap.GetPixel(5, 5).G) - Math.Min(oBitmap.GetPixel(50, 102).G, oBitmap.GetPixel(5, 5).G)) +
                 (Math.Max(oBitmap.GetPixel(50, 102).B, oBitmap.GetPixel(5, 5).B) - Math.Min(oBitmap.GetPixel(50, 102).B, oBitmap.GetPixel(5, 5).B));
             float colorcontrast3forbar = (Math.Max(oBitmap.GetPixel(50, 102).R, oBitmap.GetPixel(30, 102).R) - Math.Min(oBitmap.GetPixel(50, 102).R, oBitmap.GetPixel(30, 102).R)) +
@@ -343,7 +343,7 @@ namespace DalveLor
             {
                 if (colorcontrast3forbar < 50)
                 {
-                    if (coloecontrast1forbar > 125 && coloecontrast1forbar < 600 && coloecontrast2forbar > 125 && coloecontrast2forbar < 600)
+                    if (colorcontrast1forbar > 125 && colorcontrast1forbar < 600 && colorcontrast2forbar > 125 && colorcontrast2forbar < 600)
                     {
                         return true;
                     }
@@ -388,7 +388,7 @@ namespace DalveLor
                     // The integer mean of R, G and B is at most 765/3 = 255, so the index always
                     // stays within the 256 bins. For example, (10,11,13) gives 34/3 = 11. Alpha is
                     // ignored.
-                    average = (int)average / 3;
+                    average = average / 3;
                     HistogramData[average]++;
                 }
             }
@@ -600,7 +600,7 @@ namespace DalveLor
             Bitmap orginalPic = (new Bitmap(picbox.Image, new System.Drawing.Size(80, 107)));
 
             Color ColorUp = new Color();
-            int redcounter = 0, bluecounter = 0, greencounter = 0, colorcoutner = 0, blackandwhitecounter = 0, none = 0;
+            int redcounter = 0, greencounter = 0, colorcoutner = 0, blackandwhitecounter = 0, none = 0;
             int height = orginalPic.Height;
             int width = orginalPic.Width;
             int total = height * width;
@@ -647,8 +647,6 @@ namespace DalveLor
                                     colorcoutner++;
                                 }
                             }
-
-                            string gettotal = (colorcoutner + greencounter).ToString() + redcounter.ToString();
                         }
                         else
                         {
@@ -733,7 +731,7 @@ namespace DalveLor
         public Bitmap AdjustBrightness(Bitmap Image, int Value)
         {
             System.Drawing.Bitmap TempBitmap = Image;
-            float FinalValue = (float)Value / 255.0f;
+            float FinalValue = Value / 255.0f;
             System.Drawing.Bitmap NewBitmap = new System.Drawing.Bitmap(TempBitmap.Width, TempBitmap.Height);
             System.Drawing.Graphics NewGraphics = System.Drawing.Graphics.FromImage(NewBitmap);
             float[][] FloatColorMatrix ={
@@ -796,7 +794,7 @@ namespace DalveLor
             foreach (string f in files)
             {
                 // Loading through LoadBitmap leaves the file unlocked while it is compared.
-                Bitmap b2 = (Bitmap)LoadBitmap(f);
+                Bitmap b2 = LoadBitmap(f);
                 comparestatus = idx.Compare(b1, b2).ToString();
                 if (comparestatus.Equals("ciPixelMismatch"))
                 {
@@ -987,7 +985,7 @@ namespace DalveLor
                 return bmp;
             }
 
-            return (Image)cropBmp;
+            return cropBmp;
 
         }
 

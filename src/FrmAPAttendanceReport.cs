@@ -88,10 +88,9 @@ namespace DalveLor
         {
             if (int.Parse(cmbCourse.SelectedValue.ToString()) != 0)
             {
-                GetMaster GM = new GetMaster();
-                DataTable tmb = GM.GetBatchMaster(Convert.ToInt32(cmbCourse.SelectedValue.ToString()));
+                DataTable batches = gm.GetBatchMaster(Convert.ToInt32(cmbCourse.SelectedValue.ToString()));
 
-                if (tmb.Rows.Count == 0)
+                if (batches.Rows.Count == 0)
                 {
                     MessageBox.Show("No batch available in BizClient for selected course.\nplease click SYNC Batch Details.", Program.Title,
                         MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
@@ -103,7 +102,7 @@ namespace DalveLor
                     cmbBatch.DataSource = null;
                     cmbBatch.Items.Clear();
                     cmbBatch.BeginUpdate();
-                    cmbBatch.DataSource = tmb;
+                    cmbBatch.DataSource = batches;
                     cmbBatch.DisplayMember = "vsBatchName";
                     cmbBatch.ValueMember = "pklBatchId";
                     try
@@ -389,14 +388,14 @@ namespace DalveLor
                             {
                                 // Sized 33 so a date's Day, from 1 to 31, indexes the array
                                 // directly.
-                                string[] ctt = new string[33];
+                                string[] dayMarks = new string[33];
                                 for (int b = 0; b < dtatten.Rows.Count; b++)
                                 {
-                                    ctt[Convert.ToDateTime(dtatten.Rows[b]["dtAttendanceDate"]).Day] = "P";
+                                    dayMarks[Convert.ToDateTime(dtatten.Rows[b]["dtAttendanceDate"]).Day] = "P";
                                 }
-                                // Rewrites every day cell of the row from ctt. It stops at 32 so
+                                // Rewrites every day cell of the row from dayMarks. It stops at 32 so
                                 // the summary column is never touched.
-                                for (int c = 1; c < ctt.Length; c++)
+                                for (int c = 1; c < dayMarks.Length; c++)
                                 {
                                     if (c == 32)
                                     {
@@ -410,7 +409,7 @@ namespace DalveLor
                                     }
                                     else
                                     {
-                                        if (ctt[c] == "P")
+                                        if (dayMarks[c] == "P")
                                         {
                                             dr[c] = "P";
                                             p++;
